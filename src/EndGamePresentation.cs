@@ -1,0 +1,58 @@
+using UnityEngine;
+
+public class EndGamePresentation : UI_Logic {
+	
+	GameObject oFullScreen;
+	
+	ClickButton clickbtnFullScreen;
+	ClickButton clickbtnScreenDown;
+	
+	// Use this for initialization
+	void Start () {
+		
+		// findTransform reads oFullScreen, so this must be assigned before anything calls it.
+		oFullScreen = gameObject.transform.FindChild("blackBackground").gameObject;
+		
+		Init();
+	}
+	
+	public override void  findTransform()
+	{
+		// The whole black background acts as the button, so a tap anywhere dismisses the
+		// presentation.
+		clickbtnFullScreen = oFullScreen.AddComponent<ClickButton>();
+		clickbtnFullScreen.m_iSign = 152;
+    	commonClickBtnDelegateSet(clickbtnFullScreen);
+	}
+	
+	public override bool commonTouchButton(BaseButton baseObj){
+		
+		int bTouchSign = baseObj.m_iSign;
+		switch (bTouchSign) {
+		case 152:
+			break;
+		}
+		return true;
+	}
+	public override void commonClickButton(BaseButton baseObj){
+		int bClickSign = baseObj.m_iSign;
+		switch (bClickSign) { 
+		case 152:
+			// Without a tutorial instance the tap does nothing and the presentation stays.
+			// Destroy(this) removes only this component; the object is just deactivated.
+			if(CTutorialBaseOperation.instance != null){
+				CTutorialBaseOperation.instance.DisableCurUI();
+				gameObject.SetActiveRecursively(false);
+				Destroy(this);
+			}
+
+			break;
+		}
+	}
+	public override  void  commonDragButton(BaseButton baseObj)
+    {
+    }
+	public override void commonLeaveButton(BaseButton baseObj)
+    {
+	}
+}
