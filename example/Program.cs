@@ -16,7 +16,7 @@ using UnityEngine;
 public static class Program
 {
 	/// <summary>After each input the game runs this long, so that a screen shift has ended.</summary>
-	const float SETTLE_TIME = 0.7f;
+	const float SETTLE_TIME = 1.2f;
 	static bool s_bQuit;
 
 	static void Main()
