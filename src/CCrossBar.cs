@@ -16,7 +16,7 @@ public class CCrossBar : CObstacle {
     /// Horses whose ground position lies inside the bar's footprint are forced into the jump state,
     /// and their speed is capped at 5.
     /// </summary>
-    private void DealCollision()
+    private void Update()
     {
         // Beyond |z| 130 the bar sits on a bend, so a rotated rectangle from the transform is
         // tested instead of axis-aligned distances.

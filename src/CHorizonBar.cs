@@ -48,7 +48,7 @@ public class CHorizonBar : CObstacle {
     /// On the straight, unlike the cross bar, a horse's speed is left alone; only its state is set
     /// to jump.
     /// </summary>
-    private void DealCollision()
+    private void Update()
     {
         // On a bend (|z| > 130) the rotated footprint is tested. On a straight the test uses x and
         // z distances from the bar.

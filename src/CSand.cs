@@ -15,7 +15,7 @@ public class CSand : CObstacle {
     /// <summary>
     /// A horse within a radius of 2.5 of the sand centre has its entity speed capped at 5.
     /// </summary>
-    private void DealCollision()
+    private void Update()
     {
         // The bound is inclusive, so m_AiCount + 1 horses are checked.
         for (int i = 0; i <= CommonData.m_AiCount; ++i)

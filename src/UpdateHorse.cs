@@ -79,7 +79,7 @@ public class UpdateHorse : UI_Logic {
         instance = this;
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         if (instance == this)
         {

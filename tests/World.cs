@@ -25,12 +25,27 @@ public static class World
 		ShiftHorseOp.Instance = null;
 		ShiftHorseOp.bInitRealityId = false;
 		Platform.g_bAdIsReady = false;
+		DynamicLoadUI.bShowOffertimeUI = false;
+		DynamicLoadUI.iCurPageLevelUI = 0;
+		UiOfferTime.bCancel = false;
+		UiOfferTime.bFromShopUI = false;
 	}
 
 	/// <summary>A new game at its title screen, started as the start starts it.</summary>
 	public static void Title()
 	{
 		Empty();
+		Program.Start();
+	}
+
+	/// <summary>The game started again on the same save, as a player starts it the next time.</summary>
+	public static void Restart()
+	{
+		NoErrors();
+		string path = PlayerPrefs.path;
+		Empty();
+		PlayerPrefs.path = path;
+		CFileData.Load();
 		Program.Start();
 	}
 
