@@ -35,8 +35,8 @@ public class LevelInformation
 			level.sMatchLength = (short)(800 + 200 * (i / 10));
 			level.sPersonCount = (short)(2 + i % 5);
 			level.strTaskOne = "Finish the race";
-			level.strTaskTwo = "Finish in the top " + (level.sPersonCount + 1) / 2;
-			level.strTaskThree = "Win without hitting a bar";
+			level.strTaskTwo = "Clear every jump";
+			level.strTaskThree = "Win the race";
 			arrLevel[i] = level;
 		}
 	}

@@ -82,8 +82,8 @@ public class LevelTests
 		Assert.Equal("800 m", Text(INFO + "textRound"));
 		Assert.Equal("3 W", Text(INFO + "textCompetitors"));
 		Assert.Equal("Finish the race", Text(INFO + "textTask1"));
-		Assert.Equal("Finish in the top 2", Text(INFO + "textTask2"));
-		Assert.Equal("Win without hitting a bar", Text(INFO + "textTask3"));
+		Assert.Equal("Clear every jump", Text(INFO + "textTask2"));
+		Assert.Equal("Win the race", Text(INFO + "textTask3"));
 		Assert.Equal("3", Text(INFO + "textStar"));
 		Assert.NotNull(Obj(INFO + "star1"));
 		Assert.Null(Obj(INFO + "star2"));
