@@ -276,6 +276,7 @@ public class DynamicLoadUI : CommonLoadUI
 				objShopWithDollarUI = ShiftUiWithBackground.instance.gameObject;
 			}
 			objShopWithDollarUI.SetActiveRecursively(true);
+			ShopWithDollarUi.instance.RefreshUI();
 		}
 		DynamicLoadUI.euCurShowOffTimeUI = EuEnableUI.enum_ui_shop_dollar;
 	}
@@ -885,9 +886,9 @@ public class DynamicLoadUI : CommonLoadUI
 		{
 			objVideoADUI.SetActiveRecursively(true);
 		}
-		// The flag ends up false after every show, whether the panel was new or reused, and again
-		// on hide.
-		DynamicLoadUI.bShowVideoADUI = false;
+		// The flag is set while the panel shows, whether it was new or reused, so the shops and the
+		// horse screen under it hold their input; hiding clears it.
+		DynamicLoadUI.bShowVideoADUI = true;
 	}
 	
 	public void InactiveVideoRewardUI()

@@ -1,6 +1,8 @@
 // Stands in for the phone platform SDK (ads, analytics, more-games page, daily reminder). Nothing is
-// shown: each call is logged. No interstitial shows and no video ad is ready unless a test sets
-// g_bAdIsReady; the network state is asked of the machine.
+// shown: each call is logged. No interstitial shows. The SDK holds a loaded video ad and loads the
+// next at once after each, so one is always ready unless a test clears g_bAdIsReady; a played ad
+// ends watched and the SDK's callback shows the video reward. The network state is asked of the
+// machine.
 using System.Net.NetworkInformation;
 using UnityEngine;
 
@@ -12,7 +14,7 @@ public enum FeatureViewPosType
 public static class Platform
 {
 	/// <summary>A video ad is loaded and can be played.</summary>
-	public static bool g_bAdIsReady = false;
+	public static bool g_bAdIsReady = true;
 	/// <summary>The SDK offers video ads on this phone, so the screens keep their video button.</summary>
 	public static bool g_bShowVideoBtn = true;
 	/// <summary>The phone's daily reminder to play is switched on.</summary>
@@ -81,15 +83,17 @@ public static class Platform
 		return g_bShowVideoBtn;
 	}
 
-	/// <summary>Plays the ready ad; it ends watched, and the SDK's callback shows the video reward.</summary>
+	/// <summary>
+	/// Plays the ready ad; it ends watched, the next ad is loaded at once (g_bAdIsReady stays set),
+	/// and the SDK's callback shows the video reward.
+	/// </summary>
 	public static void PlayAd()
 	{
 		if (!g_bAdIsReady)
 		{
 			return;
 		}
-		g_bAdIsReady = false;
-		Debug.Log("platform: video ad watched");
+		Debug.Log("platform: video ad watched, the next one loaded");
 		DynamicLoadUI.instance.ActiveVideoRewardUI();
 	}
 }

@@ -220,11 +220,12 @@ public class ShopTests
 		World.NoErrors();
 	}
 
-	/// <summary>With no ad ready the video button is gray and its tap shows nothing; with one ready it lights, its tap plays the ad, and the reward's OK adds 100 coins to the count of the coin shop below.</summary>
+	/// <summary>With no ad ready the video button is gray and its tap shows nothing. The SDK holds one ready: the button lights, its tap plays the ad and opens the reward, the shop under it ignores back, and OK adds 100 coins to the shop's count; the next ad is ready at once.</summary>
 	[Fact]
 	public void VideoRewardAddsCoinsToScreenBelow()
 	{
 		Title();
+		Platform.g_bAdIsReady = false;
 		Tap("start");
 		Tap("shop");
 		Assert.Same(DynamicLoadUI.instance.textureBrayVideoAdBtn, Obj(ToolOp + "videoad").guiTexture.texture);
@@ -233,16 +234,39 @@ public class ShopTests
 		Assert.Null(DynamicLoadUI.instance.objVideoADUI);
 		Tap("back");
 		Platform.g_bAdIsReady = true;
-		Tap("store");
-		Assert.Same(DynamicLoadUI.instance.textureLightVideoAdBtn, Obj(CoinOp + "videoad").guiTexture.texture);
-		Assert.True(Shown(CoinOp + "g"));
+		Tap("shop");
+		Assert.Same(DynamicLoadUI.instance.textureLightVideoAdBtn, Obj(ToolOp + "videoad").guiTexture.texture);
+		Assert.True(Shown(ToolOp + "g"));
 		Tap("videoad");
-		Assert.False(Platform.g_bAdIsReady);
 		Assert.True(Shown("VideoRewardUI"));
+		Tap(ToolOp + "back");
+		Assert.True(Shown("ShopWithToolUI"));
+		Assert.False(ShiftUiWithBackground.g_bLockUI);
 		Tap("VideoRewardUI/OK");
 		Assert.Equal(2100, CFileData.coinCount);
-		Assert.Equal("2100", Text(CoinShow + "textCoinCount"));
+		Assert.Equal("2100", Text(ToolShow + "textCoinCount"));
 		Assert.Null(DynamicLoadUI.instance.objVideoADUI);
+		Assert.False(DynamicLoadUI.bShowVideoADUI);
+		Assert.True(Platform.g_bAdIsReady);
+		Tap(ToolOp + "back");
+		Assert.True(Shown("MainUI"));
+		World.NoErrors();
+	}
+
+	/// <summary>The coin shop, hidden by its back and shown again, shows the coins spent meanwhile in the tool shop.</summary>
+	[Fact]
+	public void ReopenedCoinShopShowsCurrentCoins()
+	{
+		Title();
+		Tap("start");
+		Tap("store");
+		Tap("back");
+		Tap("shop");
+		Tap("toolAddSpeed");
+		Tap("BuyToolConfirmUI/OK");
+		Tap("back");
+		Tap("store");
+		Assert.Equal("1250", Text(CoinShow + "textCoinCount"));
 		World.NoErrors();
 	}
 }

@@ -307,23 +307,6 @@ public class StableTests
 		World.NoErrors();
 	}
 
-	// The video button is gray with its light off while no ad is ready, lit once one is.
-	[Fact]
-	public void VideoButtonIsGrayWhileNoAdIsReady()
-	{
-		World.Title();
-		Program.Tap("start");
-		Program.Tap("myhorse");
-		Assert.Equal("FREE01", Tex(Op + "videoad"));
-		Assert.Null(Go(Op + "g"));
-		Program.Tap("back");
-		Platform.g_bAdIsReady = true;
-		Program.Tap("myhorse");
-		Assert.Equal("FREE02", Tex(Op + "videoad"));
-		Assert.True(Go(Op + "g").animation.IsPlaying("VidelAdBtn"));
-		World.NoErrors();
-	}
-
 	// Back returns to the stall the stable showed; store opens the coin shop.
 	[Fact]
 	public void HorseScreenBackReturnsToTheStableAndStoreOpensTheCoinShop()

@@ -24,7 +24,8 @@ public static class World
 		UiTitleAnimation.bPlayShowAnimation = true;
 		ShiftHorseOp.Instance = null;
 		ShiftHorseOp.bInitRealityId = false;
-		Platform.g_bAdIsReady = false;
+		Platform.g_bAdIsReady = true;
+		DynamicLoadUI.bShowVideoADUI = false;
 		DynamicLoadUI.bShowOffertimeUI = false;
 		DynamicLoadUI.iCurPageLevelUI = 0;
 		UiOfferTime.bCancel = false;
