@@ -18,6 +18,7 @@ public class UI_Sign
     public const int PLAY_GAME_UI_ADDSPEED = 7;
     public const int PLAY_GAME_UI_AUTOJUMP = 8;
     public const int PLAY_GAME_UI_SHIELD = 9;
+    public const int PLAY_GAME_UI_STORE = 16;
 
     public const int PAUSE_UI_RESTART = 10;
     public const int PAUSE_UI_RESUME = 11;

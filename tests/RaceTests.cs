@@ -41,10 +41,13 @@ public class RaceTests
 		Tap("ok");
 	}
 
+	/// <summary>A new player's race after the push chapter, the store opened with the HUD's store button.</summary>
 	static void OpenStore()
 	{
-		GamingScenceUIMgr.instance.ActiveStoreInGamingUI();
-		Program.RunFor(0);
+		Ok(false, false);
+		Program.RunFor(3);
+		Tap("push");
+		Tap("store");
 	}
 
 	static void Step()
@@ -113,12 +116,13 @@ public class RaceTests
 		World.NoErrors();
 	}
 
-	/// <summary>While the base tutorial is not complete, the push chapter comes 4.1 s after OK, pausing the race, its ring at the push button.</summary>
+	/// <summary>While the base tutorial is not complete, the push chapter comes 4.1 s after OK, pausing the race, its ring at the push button; push does nothing before it and dismisses it, racing; store does nothing while paused.</summary>
 	[Fact]
-	public void OkStartsThePushChapter4Point1SecondsLater()
+	public void OkStartsThePushChapter4Point1SecondsLaterAndPushDismissesIt()
 	{
 		Ok(false, false);
-		Program.RunFor(2.7f);
+		Tap("push");
+		Program.RunFor(1.5f);
 		Assert.False(Shown("TutorialUI"));
 		Assert.Equal(EuRaceState.raceBefore, GameLogic.m_euRaceState);
 
@@ -128,6 +132,15 @@ public class RaceTests
 		Assert.True(Shown("PushChapterUI"));
 		Assert.Equal(EuRaceState.racePause, GameLogic.m_euRaceState);
 		AssertRingAt(UiPlayerGaming.instance.objPush);
+		Tap("store");
+		Assert.Null(Panel("StoreInGamingUI"));
+
+		Tap("push");
+
+		Assert.False(Shown("PushChapterUI"));
+		Assert.False(Shown("TutorialUI"));
+		Assert.Equal(EuRaceState.racing, GameLogic.m_euRaceState);
+		Assert.True(Tut.IsDealCurUI(EuCurActiveUI.enum_cur_active_ui_jump));
 		World.NoErrors();
 	}
 
@@ -194,9 +207,9 @@ public class RaceTests
 		Assert.False(Shown("TutorialUI/RingEffect/particleRing"));
 		Tut.DisableCurUI();
 		Assert.False(Shown("RotateGravityChapterUI"));
-		GamingScenceUIMgr.instance.ActiveStoreInGamingUI();
+		Tap("store");
 
-		Program.RunFor(5.1f);
+		Program.RunFor(3.9f);
 		Assert.Null(Panel("GamePresentationUI"));
 		Tap("cancel");
 		Program.RunFor(3);
@@ -228,11 +241,10 @@ public class RaceTests
 		World.NoErrors();
 	}
 
-	/// <summary>The store pauses the race; a tool opens the confirmation, which blocks the store until its OK spends the coins and adds the tool.</summary>
+	/// <summary>A tool opens the confirmation, which blocks the store until its OK spends the coins and adds the tool.</summary>
 	[Fact]
 	public void StoreBuysAToolThroughTheConfirmation()
 	{
-		Ok(false, true);
 		OpenStore();
 		Assert.Equal(EuRaceState.racePause, GameLogic.m_euRaceState);
 		Tap("toolAddSpeed");
@@ -257,9 +269,8 @@ public class RaceTests
 	[Fact]
 	public void CoinsShortShowTheTipAndTheExactPriceBuys()
 	{
-		Ok(false, true);
-		CFileData.SetCoinCount(749 - CFileData.coinCount);
 		OpenStore();
+		CFileData.SetCoinCount(749 - CFileData.coinCount);
 		GUIText tip = Panel("StoreInGamingUI").GetComponent<StoreInGamingUI>().textCoinLessTip;
 
 		Tap("toolAddSpeed");
@@ -278,11 +289,10 @@ public class RaceTests
 		World.NoErrors();
 	}
 
-	/// <summary>Cancel, or the back key, hides the store and resumes the race with the game music; the store is kept for the next opening.</summary>
+	/// <summary>The HUD's store opens the store, pausing the race; cancel, or the back key, hides it and resumes the race with the game music; the store is kept for the next opening.</summary>
 	[Fact]
 	public void CancelResumesTheRaceWithTheGameMusic()
 	{
-		Ok(false, true);
 		OpenStore();
 		GameObject store = Panel("StoreInGamingUI");
 		AudioSource music = CGameScenceAudio.m_oInstance.GetComponent<AudioSource>();
@@ -297,7 +307,7 @@ public class RaceTests
 		Assert.True(music.isPlaying);
 		Assert.Equal(EuAudioType.enum_type_background_game.ToString(), music.clip.name);
 
-		OpenStore();
+		Tap("store");
 		Assert.Same(store, Panel("StoreInGamingUI"));
 		Assert.True(store.activeInHierarchy);
 		Program.Escape();
