@@ -4,6 +4,7 @@
 //   tap NAME      press and release over the active button of that object name (or a path's end)
 //   tapat X Y     press and release at pixel X, Y (0, 0 is the bottom left of the 800 x 480 screen)
 //   key escape    press and release the back key
+//   drag X1 Y1 X2 Y2  press at X1, Y1, move to X2, Y2 over a few frames and release there
 //   wait SECONDS  run frames for that long
 //   show          print the screen: the active objects with their texts, buttons and textures
 // It ends at the end of input or when the game quits. Debug.Log goes to standard error.
@@ -65,6 +66,9 @@ public static class Program
 			case "key":
 				Escape();
 				break;
+			case "drag":
+				Drag(Number(words[1]), Number(words[2]), Number(words[3]), Number(words[4]));
+				break;
 			case "wait":
 				RunFor(Number(words[1]));
 				break;
@@ -72,7 +76,7 @@ public static class Program
 				Show();
 				break;
 			default:
-				Console.WriteLine("commands: tap NAME, tapat X Y, key escape, wait SECONDS, show");
+				Console.WriteLine("commands: tap NAME, tapat X Y, key escape, drag X1 Y1 X2 Y2, wait SECONDS, show");
 				break;
 		}
 	}
@@ -105,6 +109,19 @@ public static class Program
 		Input.SetPointer(x, y, true);
 		RunFor(0);
 		Input.SetPointer(x, y, false);
+		RunFor(SETTLE_TIME);
+	}
+
+	/// <summary>Presses at the first point, moves to the second over a few frames and releases there.</summary>
+	static void Drag(float x1, float y1, float x2, float y2)
+	{
+		const int STEPS = 10;
+		for (int i = 0; i <= STEPS; i++)
+		{
+			Input.SetPointer(x1 + (x2 - x1) * i / STEPS, y1 + (y2 - y1) * i / STEPS, true);
+			RunFor(0);
+		}
+		Input.SetPointer(x2, y2, false);
 		RunFor(SETTLE_TIME);
 	}
 

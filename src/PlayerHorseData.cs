@@ -89,7 +89,7 @@ public class PlayerHorseData
 		horse.horseRein = new CHorseEquip(0.4f, 0.1f, 2f, iEquipPrice);
 		horse.horseSaddle = new CHorseEquip(0.1f, 0.1f, 8f, iEquipPrice);
 		horse.horseShoe = new CHorseEquip(0.3f, 0.2f, 0f, iEquipPrice);
-		horse.horseWhip = new CHorseEquip(0.5f, 0.05f, 0f, iEquipPrice);
+		horse.horseWhip = new CHorseEquip(0.5f, 0.1f, 0f, iEquipPrice);
 		return horse;
 	}
 

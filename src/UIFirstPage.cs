@@ -101,7 +101,7 @@ public class UIFirstPage : UI_Logic
 			ShowOrHideNetworkFlag();
 			CFileData.bShowDailyBonus = false;
 		}
-		if (bDisplayChildUI || bWaitLoadEnd)
+		if (bDisplayChildUI || bWaitLoadEnd || ShiftUiWithBackground.g_bLockUI)
 		{
 			return;
 		}

@@ -217,6 +217,31 @@ public class StableTests
 		World.NoErrors();
 	}
 
+	// For each equipment, the gains that the screen shows (power x 20, speed x 7, stamina) are what pay adds.
+	[Fact]
+	public void PayAddsTheGainsThatTheScreenShows()
+	{
+		World.Title();
+		Program.Tap("start");
+		Program.Tap("myhorse");
+		CHorseInformation horse = PlayerHorseData.arrHorseInformation[ShiftHorseOp.GetInstance().GetRealityHorseID()];
+		string[] arrLine = { "g  e", "c  d", "f  g" };
+		foreach (string equip in new[] { "rein", "saddle", "shoe", "whip" })
+		{
+			Program.Tap(equip);
+			string[] shown = Text(Show + "equipUpIcon/textLevelValue").Split('\n');
+			float[] before = { horse.fInitPower * 20, horse.fInitSpeed * 7, horse.fMaxStamina };
+			Program.Tap("pay");
+			float[] gain = { horse.fInitPower * 20 - before[0], horse.fInitSpeed * 7 - before[1], horse.fMaxStamina - before[2] };
+			for (int i = 0; i < 3; i++)
+			{
+				string line = shown.FirstOrDefault(l => l.StartsWith(arrLine[i]));
+				Assert.Equal(line == null ? 0 : float.Parse(line.Substring(line.LastIndexOf(' ') + 1)), gain[i], 3);
+			}
+		}
+		World.NoErrors();
+	}
+
 	// Short of coins, pay opens the coin shop, whose back returns to the horse screen.
 	[Fact]
 	public void CoinsShortOpensTheCoinShopAndItsBackReturns()

@@ -127,11 +127,20 @@ public class TitleTests
 		World.NoErrors();
 	}
 
-	/// <summary>Escape opens the exit dialog; no and Escape close it and give the title its input back; yes quits.</summary>
+	/// <summary>Escape during start's shift opens no exit dialog; on the title it opens it; no and Escape close it and give the title its input back; yes quits.</summary>
 	[Fact]
 	public void ExitDialogYesQuitsNoAndEscapeClose()
 	{
 		World.Title();
+		Frame(400, 216, true);
+		Frame(400, 216, false);
+		Program.Escape();
+		Assert.Null(UIExit.instance);
+		Assert.NotNull(GameObject.Find("MainUI"));
+		Program.Escape();
+		Program.RunFor(1);
+		Assert.NotNull(GameObject.Find("TitleUI"));
+
 		Program.Escape();
 		Assert.NotNull(UIExit.instance);
 		Assert.True(UIFirstPage.instance.bDisplayChildUI);
