@@ -21,7 +21,6 @@ public class ChooseLevel : UI_Logic
 	public GameObject objLevelParent;
 	public GUIText textCoin;
 	public GUIText textStar;
-	public GUIText textPage;
 	GameObject[] arrLevelItem = new GameObject[LevelCommon.count];
 
 	void Awake()
@@ -70,7 +69,6 @@ public class ChooseLevel : UI_Logic
 	{
 		RefreshCoinCount();
 		textStar.text = gameDataObj.ShowStar();
-		textPage.text = (DynamicLoadUI.iCurPageLevelUI + 1) + " / " + LevelCommon.page;
 		for (int i = 0; i < LevelCommon.count; i++)
 		{
 			int iLevel = DynamicLoadUI.iCurPageLevelUI * LevelCommon.count + i;

@@ -15,13 +15,7 @@ public class CommonLoadUI : MonoBehaviour
 
 	public void ActiveRewardUI()
 	{
-		if (objRewardUI == null)
-		{
-			objRewardUI = Instantiate(Resources.Load("UI/RewardConfirmUI", typeof(GameObject))) as GameObject;
-			objRewardUI.name = "RewardConfirmUI";
-			objRewardUI.transform.parent = this.transform;
-		}
-		objRewardUI.SetActiveRecursively(true);
+		objRewardUI = ActivePanel(objRewardUI, "RewardConfirmUI");
 	}
 
 	/// <summary>
@@ -30,24 +24,38 @@ public class CommonLoadUI : MonoBehaviour
 	/// </summary>
 	public void InactiveRewardUI()
 	{
-		if (objRewardUI != null)
-		{
-			objRewardUI.SetActiveRecursively(false);
-		}
-		if (objBuyToolConfirmUI != null)
-		{
-			objBuyToolConfirmUI.SetActiveRecursively(false);
-		}
+		InactivePanel(objRewardUI);
+		InactivePanel(objBuyToolConfirmUI);
 	}
 
 	public void ActiveBuyToolConfirmUI()
 	{
-		if (objBuyToolConfirmUI == null)
+		objBuyToolConfirmUI = ActivePanel(objBuyToolConfirmUI, "BuyToolConfirmUI");
+	}
+
+	/// <summary>
+	/// Loads the panel from UI/strName on first use, under this object, and shows it.
+	/// </summary>
+	protected GameObject ActivePanel(GameObject objPanel, string strName)
+	{
+		if (objPanel == null)
 		{
-			objBuyToolConfirmUI = Instantiate(Resources.Load("UI/BuyToolConfirmUI", typeof(GameObject))) as GameObject;
-			objBuyToolConfirmUI.name = "BuyToolConfirmUI";
-			objBuyToolConfirmUI.transform.parent = this.transform;
+			objPanel = Instantiate(Resources.Load("UI/" + strName, typeof(GameObject))) as GameObject;
+			objPanel.name = strName;
+			objPanel.transform.parent = this.transform;
 		}
-		objBuyToolConfirmUI.SetActiveRecursively(true);
+		objPanel.SetActiveRecursively(true);
+		return objPanel;
+	}
+
+	/// <summary>
+	/// Hides the panel if it was ever loaded.
+	/// </summary>
+	protected void InactivePanel(GameObject objPanel)
+	{
+		if (objPanel != null)
+		{
+			objPanel.SetActiveRecursively(false);
+		}
 	}
 }

@@ -31,51 +31,80 @@ public class GamingScenceUIMgr : CommonLoadUI
 		}
 	}
 
-	/// <summary>
-	/// Loads the panel from UI/strName on first use, under this object, and shows it.
-	/// </summary>
-	GameObject ActivePanel(GameObject objPanel, string strName)
+	public void ActiveTutorialUI()
 	{
-		if (objPanel == null)
-		{
-			objPanel = Instantiate(Resources.Load("UI/" + strName, typeof(GameObject))) as GameObject;
-			objPanel.name = strName;
-			objPanel.transform.parent = this.transform;
-		}
-		objPanel.SetActiveRecursively(true);
-		return objPanel;
+		objTutorialUI = ActivePanel(objTutorialUI, "TutorialUI");
 	}
 
-	void InactivePanel(GameObject objPanel)
+	public void InactiveTutorialUI()
 	{
-		if (objPanel != null)
-		{
-			objPanel.SetActiveRecursively(false);
-		}
+		InactivePanel(objTutorialUI);
 	}
 
-	public void ActiveTutorialUI() { objTutorialUI = ActivePanel(objTutorialUI, "TutorialUI"); }
-	public void InactiveTutorialUI() { InactivePanel(objTutorialUI); }
+	public void ActivePushChapterUI()
+	{
+		objPushChapterUI = ActivePanel(objPushChapterUI, "PushChapterUI");
+	}
 
-	public void ActivePushChapterUI() { objPushChapterUI = ActivePanel(objPushChapterUI, "PushChapterUI"); }
-	public void InactivePushChapterUI() { InactivePanel(objPushChapterUI); }
+	public void InactivePushChapterUI()
+	{
+		InactivePanel(objPushChapterUI);
+	}
 
-	public void ActiveRotateManualChapterUI() { objRotateManualChapterUI = ActivePanel(objRotateManualChapterUI, "RotateManualChapterUI"); }
-	public void InactiveRotateManualChapterUI() { InactivePanel(objRotateManualChapterUI); }
+	public void ActiveRotateManualChapterUI()
+	{
+		objRotateManualChapterUI = ActivePanel(objRotateManualChapterUI, "RotateManualChapterUI");
+	}
 
-	public void ActiveRotateGravityChapterUI() { objRotateGravityChapterUI = ActivePanel(objRotateGravityChapterUI, "RotateGravityChapterUI"); }
-	public void InactiveRotateGravityChapterUI() { InactivePanel(objRotateGravityChapterUI); }
+	public void InactiveRotateManualChapterUI()
+	{
+		InactivePanel(objRotateManualChapterUI);
+	}
 
-	public void ActiveJumpChapterUI() { objJumpChapterUI = ActivePanel(objJumpChapterUI, "JumpChapterUI"); }
-	public void InactiveJumpChapterUI() { InactivePanel(objJumpChapterUI); }
+	public void ActiveRotateGravityChapterUI()
+	{
+		objRotateGravityChapterUI = ActivePanel(objRotateGravityChapterUI, "RotateGravityChapterUI");
+	}
 
-	public void ActiveControlSelectChapterUI() { objControlSelectChapterUI = ActivePanel(objControlSelectChapterUI, "ControlSelectUI"); }
-	public void InactiveControlSelectChapterUI() { InactivePanel(objControlSelectChapterUI); }
+	public void InactiveRotateGravityChapterUI()
+	{
+		InactivePanel(objRotateGravityChapterUI);
+	}
 
-	public void ActiveGamePresentationChapterUI() { objGamePresentationChapterUI = ActivePanel(objGamePresentationChapterUI, "GamePresentationUI"); }
+	public void ActiveJumpChapterUI()
+	{
+		objJumpChapterUI = ActivePanel(objJumpChapterUI, "JumpChapterUI");
+	}
 
-	public void ActiveUseAddSpeedToolChapterUI() { objUseAddSpeedToolChapterUI = ActivePanel(objUseAddSpeedToolChapterUI, "UseAddSpeedToolChapterUI"); }
-	public void InactiveUseAddSpeedToolChapterUI() { InactivePanel(objUseAddSpeedToolChapterUI); }
+	public void InactiveJumpChapterUI()
+	{
+		InactivePanel(objJumpChapterUI);
+	}
+
+	public void ActiveControlSelectChapterUI()
+	{
+		objControlSelectChapterUI = ActivePanel(objControlSelectChapterUI, "ControlSelectUI");
+	}
+
+	public void InactiveControlSelectChapterUI()
+	{
+		InactivePanel(objControlSelectChapterUI);
+	}
+
+	public void ActiveGamePresentationChapterUI()
+	{
+		objGamePresentationChapterUI = ActivePanel(objGamePresentationChapterUI, "GamePresentationUI");
+	}
+
+	public void ActiveUseAddSpeedToolChapterUI()
+	{
+		objUseAddSpeedToolChapterUI = ActivePanel(objUseAddSpeedToolChapterUI, "UseAddSpeedToolChapterUI");
+	}
+
+	public void InactiveUseAddSpeedToolChapterUI()
+	{
+		InactivePanel(objUseAddSpeedToolChapterUI);
+	}
 
 	/// <summary>
 	/// The store pauses the race; its cancel resumes it.
@@ -86,5 +115,8 @@ public class GamingScenceUIMgr : CommonLoadUI
 		objStoreInGamingUI = ActivePanel(objStoreInGamingUI, "StoreInGamingUI");
 	}
 
-	public void InactiveStoreInGamingUI() { InactivePanel(objStoreInGamingUI); }
+	public void InactiveStoreInGamingUI()
+	{
+		InactivePanel(objStoreInGamingUI);
+	}
 }

@@ -17,13 +17,11 @@ public class UiOfferTime : UI_Logic
 	CAudio m_oAudio;
 	public GameObject objOfferOp;
 	public GUIText textOfTime;
-	public GUIText textPrice;
 
 	void Start()
 	{
 		m_oAudio = CUIScenceAudio.instance;
 		Init();
-		textPrice.text = GetOfferPrice().ToString();
 	}
 
 	void Update()

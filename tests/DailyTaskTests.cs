@@ -103,13 +103,7 @@ public class DailyTaskTests
 		TapRow(0);
 		Assert.Null(Go("DailyTaskUI"));
 		Assert.Equal(EuEnableUI.enum_ui_dailytask, ChooseLevel.emBackUI);
-		if (Go("LevelUI") == null)
-		{
-			Assert.NotEmpty(PlayerLoop.errors);
-			Assert.All(PlayerLoop.errors, e => Assert.Contains("ActiveLevelUI", e.StackTrace));
-			PlayerLoop.errors.Clear();
-			return;
-		}
+		Assert.NotNull(Go("LevelUI"));
 		Program.Escape();
 		Assert.NotNull(Go("DailyTaskUI"));
 		World.NoErrors();

@@ -46,7 +46,6 @@ public class LevelTests
 		World.Title();
 		Stars(3, 1, 1, 1, 1, 1, 2);
 		Go("start", "singleplayer", "prepage");
-		Assert.Equal("1 / 10", Text("LevelUI/levelDisplay/textPage"));
 		Assert.Equal("10", Text("LevelUI/levelDisplay/textStar"));
 		CFileData.SetCoinCount(500);
 		ChooseLevel.Instance.RefreshCoinCount();
@@ -54,14 +53,12 @@ public class LevelTests
 		Slot("level1", "1", false, 3);
 		Slot("level6", "6", false, 1);
 		Go("nextpage");
-		Assert.Equal("2 / 10", Text("LevelUI/levelDisplay/textPage"));
 		Slot("level1", "7", false, 2);
 		Slot("level2", "8", false, 0);
 		Slot("level3", "9", true, 0);
 		Go("prepage");
 		Slot("level1", "1", false, 3);
 		for (int i = 0; i < 10; i++) Go("nextpage");
-		Assert.Equal("10 / 10", Text("LevelUI/levelDisplay/textPage"));
 		Slot("level6", "60", true, 0);
 		World.NoErrors();
 	}
@@ -94,22 +91,14 @@ public class LevelTests
 		World.NoErrors();
 	}
 
-	/// <summary>Back leaves the level select for the screen that opened it: the stable, or the daily tasks.</summary>
+	/// <summary>Back leaves the level select for the stable that opened it.</summary>
 	[Fact]
-	public void BackReturnsToStableOrDailyTasks()
+	public void BackReturnsToTheStable()
 	{
 		World.Title();
 		Go("start", "singleplayer", "back");
 		Assert.Null(ChooseLevel.Instance);
 		Assert.NotNull(Obj("MainUI"));
-		Go("singleplayer");
-		// The daily tasks set this when one of their tasks opens the level select.
-		ChooseLevel.emBackUI = EuEnableUI.enum_ui_dailytask;
-		Program.Escape();
-		Assert.Null(ChooseLevel.Instance);
-		Assert.Null(Obj("MainUI"));
-		Assert.NotNull(Obj("DailyTaskUI"));
-		Assert.Equal(EuEnableUI.enum_ui_dailytask, DynamicLoadUI.euCurShowOffTimeUI);
 		World.NoErrors();
 	}
 

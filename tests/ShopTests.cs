@@ -128,7 +128,7 @@ public class ShopTests
 		World.NoErrors();
 	}
 
-	/// <summary>The offer counts down on the stable and in the shop; its button opens the popup at half the third horse's price over a shop that ignores taps; cancel closes it, buying nothing, and the shop takes taps again.</summary>
+	/// <summary>The offer counts down on the stable and in the shop; its button opens the popup over a shop that ignores taps; cancel closes it, buying nothing, and the shop takes taps again.</summary>
 	[Fact]
 	public void OfferShownWithCountdownAndCancelled()
 	{
@@ -140,7 +140,6 @@ public class ShopTests
 		Tap("offertime");
 		Assert.True(Shown("OfferTimeUI"));
 		Assert.Matches(Countdown, Text("OfferTimeUI/textOfTime"));
-		Assert.Equal((PlayerHorseData.arrHorseInformation[2].iPrice / 2).ToString(), Text("OfferTimeUI/textPrice"));
 		Tap("toolShield");
 		Assert.Null(DynamicLoadUI.instance.objBuyToolConfirmUI);
 		Tap("OfferTimeUI/offerOp/cancel");

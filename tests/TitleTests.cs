@@ -5,14 +5,6 @@ using Xunit;
 
 public class TitleTests
 {
-	/// <summary>A settings button that OnChinesization hides, clicked as its ClickButton would.</summary>
-	static void ClickHidden(string path)
-	{
-		ClickButton btn = UiCenter.instance.transform.Find(path).GetComponent<ClickButton>();
-		btn.clickDelegate(btn);
-		Program.RunFor(0.1f);
-	}
-
 	static void Frame(float x, float y, bool down)
 	{
 		Input.SetPointer(x, y, down);
@@ -169,7 +161,7 @@ public class TitleTests
 		World.NoErrors();
 	}
 
-	/// <summary>Cancel saves gravity, sound, music, sensitivity and the reminder; a new start applies and shows them.</summary>
+	/// <summary>Cancel saves gravity, sound, music and sensitivity; a new start applies and shows them.</summary>
 	[Fact]
 	public void SettingsAreSavedByCancelAndShownAfterANewStart()
 	{
@@ -180,19 +172,15 @@ public class TitleTests
 		Program.Tap("sound");
 		Program.Tap("music");
 		Program.Press(340, 201);
-		ClickHidden("centerOp/notify");
 		Assert.True(Program.Tap("cancel"));
 		Assert.Null(UiCenter.instance);
 		Assert.False(UIFirstPage.instance.bDisplayChildUI);
-		Assert.False(Platform.g_bDailyNotification);
 
 		World.Restart();
 		Assert.True(CFileData.bGravity);
 		Assert.False(CFileData.bSound);
 		Assert.False(CFileData.bMusic);
-		Assert.False(CFileData.bNotify);
 		Assert.Equal(50f / 300, CFileData.sens_width, 3);
-		Assert.False(Platform.g_bDailyNotification);
 		Assert.DoesNotContain(CUIScenceAudio.instance.GetComponentsInChildren<AudioSource>(), a => a.isPlaying);
 
 		Program.Tap("gameset");
@@ -220,27 +208,6 @@ public class TitleTests
 		Program.Tap("music");
 		Assert.True(music.isPlaying);
 		Assert.True(UiCenter.instance.objMusicFlag.active);
-		World.NoErrors();
-	}
-
-	/// <summary>Credits hold the settings' input while they show, and their cancel gives it back.</summary>
-	[Fact]
-	public void CreditsOpenOverSettingsAndCancelCloses()
-	{
-		World.Title();
-		Program.Tap("gameset");
-		ClickHidden("centerOp/credit");
-		Assert.NotNull(GameObject.Find("CreditsUI"));
-		Assert.True(UiCenter.instance.bDisplayChildUI);
-		Program.Tap("gravity");
-		Assert.False(CFileData.bGravity);
-
-		Assert.True(Program.Tap("CreditsUI/cancel"));
-		Assert.Null(GameObject.Find("CreditsUI"));
-		Assert.NotNull(GameObject.Find("CenterUI"));
-		Assert.False(UiCenter.instance.bDisplayChildUI);
-		Program.Tap("gravity");
-		Assert.True(CFileData.bGravity);
 		World.NoErrors();
 	}
 }

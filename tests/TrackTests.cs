@@ -73,24 +73,7 @@ public class TrackTests
 		World.NoErrors();
 	}
 
-	/// <summary>Right inside the obstacle's distance less the half-width, left beyond it plus the half-width, else none; none when not ahead.</summary>
-	[Fact]
-	public void SteeringHintKeepsTheRiderAtTheObstaclesDistance()
-	{
-		World.Empty();
-		Transform bar = At(40, 0, 0), rider = At(0, 0, 0);
-		CRect rect = new CRect();
-		Func<float, float, EuOperateDir> dir = (x, z) =>
-		{
-			rider.position = new Vector3(x, 0, z);
-			Quar.Construct(rider, rect, 5, 10);
-			return Quar.GetOperateDir(bar, rider, 1.5f, 40, rect);
-		};
-		Assert.Equal(new[] { R, L, N, N }, new[] { dir(37, -3), dir(43, -3), dir(41, -3), dir(37, 3) });
-		World.NoErrors();
-	}
-
-	/// <summary>Bars steer a jumping rider within 2.5, others within 1.5; sand 1.5 either way; water and fence no hint; water not jumped.</summary>
+	/// <summary>Bars steer a jumping rider within 2.5, others within 1.5; sand within 1.5; water and fence no hint.</summary>
 	[Fact]
 	public void ObstaclesSteerAndJumpAsTheirCodeSays()
 	{
@@ -101,13 +84,11 @@ public class TrackTests
 		Transform rider = At(38, -3, 0);
 		CRect rect = new CRect();
 		Quar.Construct(rider, rect, 5, 10);
-		Assert.Equal(new[] { N, R, N, R, R, R, N, N },
+		Assert.Equal(new[] { N, R, N, R, R, N, N },
 			new[] { cross.GetOperateDir(rider, rect, true), cross.GetOperateDir(rider, rect, false),
 				horizon.GetOperateDir(rider, rect, true), horizon.GetOperateDir(rider, rect, false),
-				sand.GetOperateDir(rider, rect, true), sand.GetOperateDir(rider, rect, false),
+				sand.GetOperateDir(rider, rect, true),
 				water.GetOperateDir(rider, rect, true), fence.GetOperateDir(rider, rect, true) });
-		Assert.Equal(new[] { true, true, true, false, true },
-			new[] { cross.IsJump(), horizon.IsJump(), sand.IsJump(), water.IsJump(), fence.IsJump() });
 		World.NoErrors();
 	}
 

@@ -1,7 +1,7 @@
 // Stands in for Unity's Resources and prefabs. A prefab is a JSON file, Resources/<path>.json beside
 // the assemblies, holding an object tree:
-//   name, active (false hides it), pos / rot / scale (local position, Euler angles, scale),
-//   layer, tag, text (a GUIText), rect [x, y, w, h] and texture (a GUITexture's pixelInset and image),
+//   name, pos (local position), text (a GUIText), rect [x, y, w, h] and texture (a GUITexture's
+//   pixelInset and image),
 //   anim (an Animation), camera (a Camera with that field of view),
 //   scripts { "ClassName": { "field": value } } and children [ ... ].
 // A script field of an object type names a path inside the prefab ("" for its root), a Texture field
@@ -83,12 +83,7 @@ namespace UnityEngine
 			GameObject go = new GameObject(node.GetProperty("name").GetString(), true);
 			Transform t = go.transform;
 			if (parent != null) t.Attach(parent);
-			if (node.TryGetProperty("active", out e)) go.activeSelf = e.GetBoolean();
 			if (node.TryGetProperty("pos", out e)) t.localPosition = Vector(e);
-			if (node.TryGetProperty("rot", out e)) t.localRotation = Quaternion.Euler(Vector(e));
-			if (node.TryGetProperty("scale", out e)) t.localScale = Vector(e);
-			if (node.TryGetProperty("layer", out e)) go.layer = e.GetInt32();
-			if (node.TryGetProperty("tag", out e)) go.tag = e.GetString();
 			if (node.TryGetProperty("text", out e)) Add<GUIText>(go).text = e.GetString();
 			if (node.TryGetProperty("rect", out e) || node.TryGetProperty("texture", out e))
 			{
@@ -184,9 +179,6 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(original.name, true);
 			go.asset = false;
-			go.activeSelf = original.activeSelf;
-			go.layer = original.layer;
-			go.tag = original.tag;
 			if (parent != null) go.transform.Attach(parent);
 			else PlayerLoop.roots.Add(go.transform);
 			map[original] = go;
