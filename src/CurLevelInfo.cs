@@ -153,13 +153,17 @@ public class CurLevelInfo : UI_Logic
 		textTaskTwo.text = LevelInformation.GetTaskTwoDesc(ChooseLevel.m_iLevelNum);
 		textTaskThree.text = LevelInformation.GetTaskThreeDesc(ChooseLevel.m_iLevelNum);
 		
-		// Star i is hidden when the level earned fewer than i+1 stars. For example, 2 earned stars
-		// hides only objStar[2].
+		// Star i is hidden when the level earned fewer than i+1 stars and shown otherwise. For
+		// example, 2 earned stars hides only objStar[2].
 		for(int i=0;i<3;++i)
 		{
 			if(i>=CFileData.arrLevelStar[ChooseLevel.m_iLevelNum])
 			{
 				objStar[i].SetActiveRecursively(false);
+			}
+			else
+			{
+				objStar[i].SetActiveRecursively(true);
 			}
 		}
 
@@ -279,6 +283,14 @@ public class CurLevelInfo : UI_Logic
 		DynamicLoadUI.instance.ActiveHorseSelectUI();
 	}
 	
+	void EnableDailyTask()
+	{
+		bInitText = true;
+		DynamicLoadUI.instance.InactiveLevelInfoUI();
+		UIDailyTask.bRefresh = true;
+		DynamicLoadUI.instance.ActiveDailyTaskUI();
+	}
+	
 	void EnableStore()
 	{
 		// Records this screen so the shop knows where to return.
@@ -293,6 +305,7 @@ public class CurLevelInfo : UI_Logic
 		switch(baseObj.m_iSign)
 		{
 			case 60:	ShiftUI("ShiftPreviousUI");		break;
+			case 61:	ShiftUI("EnableDailyTask");		break;
 			case 62:	ShiftUI("EnableStore");		break;
 			case 63:	ShiftUI("EnableNext");	(clickbtnNext as Component).gameObject.layer = 0;	break;
 		}

@@ -273,7 +273,7 @@ public class DynamicLoadUI : CommonLoadUI
 		{
 			if (objShopWithDollarUI == null)
 			{
-				objShopWithDollarUI = ShiftUiWithBackground.instance.gameObject;
+				objShopWithDollarUI = ShopWithDollarUi.instance.gameObject;
 			}
 			objShopWithDollarUI.SetActiveRecursively(true);
 			ShopWithDollarUi.instance.RefreshUI();
@@ -313,7 +313,7 @@ public class DynamicLoadUI : CommonLoadUI
 		{
 			if (objShopWithToolUI == null)
 			{
-				objShopWithToolUI = ShiftUiWithBackground.instance.gameObject;
+				objShopWithToolUI = ShopWithToolUI.instance.gameObject;
 			}
 			objShopWithToolUI.SetActiveRecursively(true);
 		}

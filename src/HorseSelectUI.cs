@@ -11,11 +11,11 @@ public class promptGeneralGreast : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-        // The timer is not reset on re-enable, so after the first expiry the object is hidden
-        // again on its next frame.
+        // The timer is reset as the object hides, so each showing lasts one second.
         fEndTime -= Time.deltaTime;
         if( fEndTime < 0 )
 		{
+			fEndTime = 1f;
 			gameObject.SetActiveRecursively( false );
 		}
 	}

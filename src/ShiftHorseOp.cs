@@ -968,6 +968,8 @@ public class ShiftHorseOp
 		
 		if(iCurHorseIndex > 3)
 			bLeftSideOfStable = false;
+		else
+			bLeftSideOfStable = true;
 	}
 	
 	/// <summary>

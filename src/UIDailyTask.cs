@@ -308,6 +308,8 @@ public class UIDailyTask : UI_Logic,IRewardCallBack
     {
         for (int i = 0; i < TASK_COUNT; i++)
         {
+            int iValue = System.Math.Min(CFileData.GetValueOfTaskType(CDailyTask.arrTaskType[i]), CDailyTask.arrTaskParams[i]);
+            arrObjProgress[i].guiText.text = iValue + " / " + CDailyTask.arrTaskParams[i];
             // State 2 hides the claim button; other states only change its texture and never
             // reactivate a hidden button.
             switch (CFileData.arrResultClaimTask[i])

@@ -634,8 +634,8 @@ public class UpdateHorse : UI_Logic {
                 ShiftUI("EnableStore");
                 break;
             case 94:    //left
-            // Only left sets bShow, which makes Update also refresh and open the door on the next
-            // frame. Stats are redrawn after 0.5 s, presumably once the camera has moved.
+            // bShow makes Update also refresh and open the door on the next frame. Stats are
+            // redrawn after 0.5 s, presumably once the camera has moved.
             shiftHorseObj.Left();
             bShow = true;
             ShiftRequireUpEuip();
@@ -644,6 +644,7 @@ public class UpdateHorse : UI_Logic {
             break;
             case 95:    //right
             shiftHorseObj.Right();
+            bShow = true;
             Invoke("SetHorseInformation", 0.5f);
 			ShiftRequireUpEuip();
 			ShiftEquipUpOrPayHorse();

@@ -251,7 +251,7 @@ public class TrackTests
 		World.NoErrors();
 	}
 
-	/// <summary>The reward label shows "xN" and hides after 1 s; the general prompt hides with its children after 1 s.</summary>
+	/// <summary>The reward label shows "xN" and hides after 1 s; the general prompt hides with its children after 1 s, each time it shows.</summary>
 	[Fact]
 	public void RewardAndPromptHideAfterOneSecond()
 	{
@@ -271,6 +271,9 @@ public class TrackTests
 		Assert.False(reward.active || prompt.active);
 		child.transform.parent = null;
 		Assert.False(child.active);
+		prompt.SetActiveRecursively(true);
+		Program.RunFor(0.5f);
+		Assert.True(prompt.active);
 		World.NoErrors();
 	}
 
