@@ -52,12 +52,12 @@ public class ControlSelectUI : UI_Logic {
 		foreach (Transform child in transform.GetComponentInChildren<Transform>()) {
 			if(sGravity.Equals(child.name)){
 				clickbtnGravity = child.gameObject.AddComponent<ClickButton>();
-				clickbtnGravity.m_iSign = 180;
+				clickbtnGravity.m_iSign = UI_Sign.CONTROL_SELECT_UI_GRAVITY;
 				commonClickBtnDelegateSet(clickbtnGravity);
 
 			}else if (sManual.Equals(child.name)) {
 				clickbtnManual = child.gameObject.AddComponent<ClickButton>();
-				clickbtnManual.m_iSign = 181;
+				clickbtnManual.m_iSign = UI_Sign.CONTROL_SELECT_UI_MANUAL;
                 commonClickBtnDelegateSet(clickbtnManual);
 			
 			}else if (sGravityFlag.Equals(child.name)) {
@@ -69,7 +69,7 @@ public class ControlSelectUI : UI_Logic {
 			
 			}else if (sOK.Equals(child.name)) {
 				clickbtnOK = child.gameObject.AddComponent<ClickButton>();
-				clickbtnOK.m_iSign = 182;
+				clickbtnOK.m_iSign = UI_Sign.CONTROL_SELECT_UI_OK;
                 commonClickBtnDelegateSet(clickbtnOK);
 			
 			}
@@ -85,21 +85,21 @@ public class ControlSelectUI : UI_Logic {
 		// The gravity and manual buttons only change the in-memory choice. Nothing is saved until
 		// OK (182) is pressed.
 		switch(baseObj.m_iSign){
-		case 180:
+		case UI_Sign.CONTROL_SELECT_UI_GRAVITY:
 			
 			oGravityFlag.active = true;
 			oManualFlag.active = false;
 			CFileData.bGravity = true;
 			
 			break;
-		case 181:
+		case UI_Sign.CONTROL_SELECT_UI_MANUAL:
 			
 			oGravityFlag.active = false;
 			oManualFlag.active = true;
 			CFileData.bGravity = false;
 			
 			break;
-		case 182:
+		case UI_Sign.CONTROL_SELECT_UI_OK:
 			
 			gameObject.SetActiveRecursively(false);
 			// The gaming UI is created on the first OK only. oGamingUI caches it so later presses

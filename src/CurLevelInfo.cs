@@ -224,25 +224,25 @@ public class CurLevelInfo : UI_Logic
 			if(element.gameObject.name.ToLower().Equals(strBack))
 			{    
 				clickbtnBack = element.gameObject.AddComponent<ClickButton>();
-				clickbtnBack.m_iSign = 60;
+				clickbtnBack.m_iSign = UI_Sign.LEVEL_INFO_UI_BACK;
 				commonClickbtnSet(clickbtnBack);
 			}
 			else if(element.gameObject.name.ToLower().Equals(strDailytask))
 			{    
 				clickbtnDailytask = element.gameObject.AddComponent<ClickButton>();
-				clickbtnDailytask.m_iSign = 61;
+				clickbtnDailytask.m_iSign = UI_Sign.LEVEL_INFO_UI_DAILYTASK;
 				commonClickbtnSet(clickbtnDailytask);
 			}
 			else if(element.gameObject.name.ToLower().Equals(strStore))
 			{    
 				clickbtnStore = element.gameObject.AddComponent<ClickButton>();
-				clickbtnStore.m_iSign = 62;
+				clickbtnStore.m_iSign = UI_Sign.LEVEL_INFO_UI_STORE;
 				commonClickbtnSet(clickbtnStore);
 			}
 			else if(element.gameObject.name.ToLower().Equals(strNext))
 			{    
 				clickbtnNext = element.gameObject.AddComponent<ClickButton>();
-				clickbtnNext.m_iSign = 63;
+				clickbtnNext.m_iSign = UI_Sign.LEVEL_INFO_UI_NEXT;
 				commonClickBtnDelegateSet(clickbtnNext);
 			}
 		}	
@@ -304,10 +304,10 @@ public class CurLevelInfo : UI_Logic
 		m_oAudio.PlaySound(EuAudioType.enum_type_btn_stone);
 		switch(baseObj.m_iSign)
 		{
-			case 60:	ShiftUI("ShiftPreviousUI");		break;
-			case 61:	ShiftUI("EnableDailyTask");		break;
-			case 62:	ShiftUI("EnableStore");		break;
-			case 63:	ShiftUI("EnableNext");	(clickbtnNext as Component).gameObject.layer = 0;	break;
+			case UI_Sign.LEVEL_INFO_UI_BACK:	ShiftUI("ShiftPreviousUI");		break;
+			case UI_Sign.LEVEL_INFO_UI_DAILYTASK:	ShiftUI("EnableDailyTask");		break;
+			case UI_Sign.LEVEL_INFO_UI_STORE:	ShiftUI("EnableStore");		break;
+			case UI_Sign.LEVEL_INFO_UI_NEXT:	ShiftUI("EnableNext");	(clickbtnNext as Component).gameObject.layer = 0;	break;
 		}
 		
 		Platform.hideFeatureView();

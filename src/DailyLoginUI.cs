@@ -196,7 +196,7 @@ public class DailyLoginUI : UI_Logic {
 					if(UIFirstPage.instance.bToClaim){
 							child.guiTexture.texture = textureEnableClaim;
 							clickbtnClaim = child.gameObject.AddComponent<ClickButton>();
-							clickbtnClaim.m_iSign = 200;
+							clickbtnClaim.m_iSign = UI_Sign.DAILY_LOGIN_UI_CLAIM;
 		                    commonClickBtnDelegateSet(clickbtnClaim);
 	                }
 					oCurClaim = child.gameObject;
@@ -238,7 +238,7 @@ public class DailyLoginUI : UI_Logic {
 			}
 		}
 		clickbtnCancel = oCancel.AddComponent<ClickButton>();
-		clickbtnCancel.m_iSign = 201;
+		clickbtnCancel.m_iSign = UI_Sign.DAILY_LOGIN_UI_CANCEL;
         commonClickBtnDelegateSet(clickbtnCancel);
 	}
 	// Update is called once per frame
@@ -296,7 +296,7 @@ public class DailyLoginUI : UI_Logic {
 		
 		m_oAudio.PlaySound(EuAudioType.enum_type_btn_stone);
 		switch(baseObj.m_iSign){
-		case 200:      // claim
+		case UI_Sign.DAILY_LOGIN_UI_CLAIM:      // claim
 			CompleteClaim();
 			
 			// Only day indices 0..4 pass a reward to CFileData.SetCoinCount. Outside that range
@@ -317,7 +317,7 @@ public class DailyLoginUI : UI_Logic {
 			DynamicLoadUI.instance.InactiveDailyBonusAwakeUI();
 			
 			break;
-		case 201:  // cancel
+		case UI_Sign.DAILY_LOGIN_UI_CANCEL:  // cancel
 			OnCancel();
 			break;
 		}
@@ -325,7 +325,7 @@ public class DailyLoginUI : UI_Logic {
 	public override  void  commonDragButton(BaseButton baseObj){
 		int iSign = baseObj.m_iSign;
 		switch (iSign) {
-		case 200:
+		case UI_Sign.DAILY_LOGIN_UI_CLAIM:
 
 			break;
 		}
@@ -335,7 +335,7 @@ public class DailyLoginUI : UI_Logic {
     {
 		int iSign = baseObj.m_iSign;
 		switch (iSign) {
-		case 200:
+		case UI_Sign.DAILY_LOGIN_UI_CLAIM:
 			
 		
 			break;

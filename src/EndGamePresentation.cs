@@ -21,7 +21,7 @@ public class EndGamePresentation : UI_Logic {
 		// The whole black background acts as the button, so a tap anywhere dismisses the
 		// presentation.
 		clickbtnFullScreen = oFullScreen.AddComponent<ClickButton>();
-		clickbtnFullScreen.m_iSign = 152;
+		clickbtnFullScreen.m_iSign = UI_Sign.GAME_PRESENTATION_UI_TOP;
     	commonClickBtnDelegateSet(clickbtnFullScreen);
 	}
 	
@@ -29,7 +29,7 @@ public class EndGamePresentation : UI_Logic {
 		
 		int bTouchSign = baseObj.m_iSign;
 		switch (bTouchSign) {
-		case 152:
+		case UI_Sign.GAME_PRESENTATION_UI_TOP:
 			break;
 		}
 		return true;
@@ -37,7 +37,7 @@ public class EndGamePresentation : UI_Logic {
 	public override void commonClickButton(BaseButton baseObj){
 		int bClickSign = baseObj.m_iSign;
 		switch (bClickSign) { 
-		case 152:
+		case UI_Sign.GAME_PRESENTATION_UI_TOP:
 			// Without a tutorial instance the tap does nothing and the presentation stays.
 			// Destroy(this) removes only this component; the object is just deactivated.
 			if(CTutorialBaseOperation.instance != null){

@@ -486,61 +486,61 @@ public class HorseSelectUI : UI_Logic
             if (name_back.Equals(child.gameObject.name))
             {
                 this.clickbtnBack = child.gameObject.AddComponent<ClickButton>();
-                this.clickbtnBack.m_iSign = 70;
+                this.clickbtnBack.m_iSign = UI_Sign.HORSE_SELECT_UI_BACK;
                 commonClickSet(this.clickbtnBack);
             }
             else if (name_left.Equals(child.gameObject.name))
             {
                 this.clickbtnLeft = child.gameObject.AddComponent<ClickButton>();
-                this.clickbtnLeft.m_iSign = 78;
+                this.clickbtnLeft.m_iSign = UI_Sign.HORSE_SELECT_UI_LEFT;
                 commonClickSet(this.clickbtnLeft);
             }
             else if (name_right.Equals(child.gameObject.name))
             {
                 this.clickbtnRight = child.gameObject.AddComponent<ClickButton>();
-                this.clickbtnRight.m_iSign = 79;
+                this.clickbtnRight.m_iSign = UI_Sign.HORSE_SELECT_UI_RIGHT;
                 commonClickSet(this.clickbtnRight);
             }
             else if (name_store.Equals(child.gameObject.name))
             {
                 this.clickbtnStore = child.gameObject.AddComponent<ClickButton>();
-                this.clickbtnStore.m_iSign = 72;
+                this.clickbtnStore.m_iSign = UI_Sign.HORSE_SELECT_UI_STORE;
                 commonClickSet(this.clickbtnStore);
             }
             else if (name_pay.Equals(child.gameObject.name))
             {
                 this.clickbtnPay = child.gameObject.AddComponent<ClickButton>();
-                this.clickbtnPay.m_iSign = 71;
+                this.clickbtnPay.m_iSign = UI_Sign.HORSE_SELECT_UI_PAY;
                 commonClickSet(this.clickbtnPay);
             }
             else if (name_shoe.Equals(child.gameObject.name))
             {
                 this.clickbtnShoe = child.gameObject.AddComponent<ClickButton>();
-                this.clickbtnShoe.m_iSign = 74;
+                this.clickbtnShoe.m_iSign = UI_Sign.HORSE_SELECT_UI_SHOE;
                 commonClickSet(this.clickbtnShoe);
             }
             else if (name_rein.Equals(child.gameObject.name))
             {
                 this.clickbtnRein = child.gameObject.AddComponent<ClickButton>();
-                this.clickbtnRein.m_iSign = 73;
+                this.clickbtnRein.m_iSign = UI_Sign.HORSE_SELECT_UI_REIN;
                 commonClickSet(this.clickbtnRein);
             }
             else if (name_saddle.Equals(child.gameObject.name))
             {
                 this.clickbtnSaddle = child.gameObject.AddComponent<ClickButton>();
-                this.clickbtnSaddle.m_iSign = 75;
+                this.clickbtnSaddle.m_iSign = UI_Sign.HORSE_SELECT_UI_SADDLE;
                 commonClickSet(this.clickbtnSaddle);
             }
             else if (name_whip.Equals(child.gameObject.name))
             {
                 this.clickbtnWhip = child.gameObject.AddComponent<ClickButton>();
-                this.clickbtnWhip.m_iSign = 76;
+                this.clickbtnWhip.m_iSign = UI_Sign.HORSE_SELECT_UI_WHIP;
                 commonClickSet(this.clickbtnWhip);
             }
             else if (name_start.Equals(child.gameObject.name))
             {
                 this.clickbtnStart = child.gameObject.AddComponent<ClickButton>();
-                this.clickbtnStart.m_iSign = 77;
+                this.clickbtnStart.m_iSign = UI_Sign.HORSE_SELECT_UI_START;
                 commonClickSet(this.clickbtnStart);
             }
 
@@ -608,12 +608,12 @@ public class HorseSelectUI : UI_Logic
         
         switch (baseObj.m_iSign)
         {
-        case 71:
+        case UI_Sign.HORSE_SELECT_UI_PAY:
             ButtonUpDownState.DownStateOfText(textPay);
             oSmallCoinFlag.transform.localScale = downSmallCoinFlagScale;
         	break;
 
-        case 73:
+        case UI_Sign.HORSE_SELECT_UI_REIN:
             // The old slot is unhighlighted before equipName changes, otherwise two slots would
             // show as selected.
             CancelSelectedTexture( equipName );
@@ -624,21 +624,21 @@ public class HorseSelectUI : UI_Logic
             ButtonUpDownState.BtnDownState(childOfRein, 3, false, clickbtnRein.guiTexture.pixelInset.x,
                                             clickbtnRein.guiTexture.pixelInset.y, true);
         	break;
-        case 74:
+        case UI_Sign.HORSE_SELECT_UI_SHOE:
             CancelSelectedTexture( equipName );
             equipName = EQUIP_NAME.enum_equip_shoe;
             clickbtnShoe.guiTexture.texture = textureSelect;
             ButtonUpDownState.BtnDownState(childOfShoe, 3, false, clickbtnShoe.guiTexture.pixelInset.x,
                                             clickbtnShoe.guiTexture.pixelInset.y, true);
         	break;
-        case 75:
+        case UI_Sign.HORSE_SELECT_UI_SADDLE:
             CancelSelectedTexture( equipName );
             equipName = EQUIP_NAME.enum_equip_saddle;
             clickbtnSaddle.guiTexture.texture = textureSelect;
             ButtonUpDownState.BtnDownState(childOfSaddle, 3, false, clickbtnSaddle.guiTexture.pixelInset.x,
                                             clickbtnSaddle.guiTexture.pixelInset.y, true);
         	break;
-        case 76:
+        case UI_Sign.HORSE_SELECT_UI_WHIP:
             CancelSelectedTexture( equipName );
             equipName = EQUIP_NAME.enum_equip_whip;
             clickbtnWhip.guiTexture.texture = textureSelect;
@@ -646,7 +646,7 @@ public class HorseSelectUI : UI_Logic
                                             clickbtnWhip.guiTexture.pixelInset.y, true);
         	break;
 
-        case 78:
+        case UI_Sign.HORSE_SELECT_UI_LEFT:
             {
                 if( ShiftHorseOp.GetInstance().IsLeft() == false )
                 {
@@ -655,7 +655,7 @@ public class HorseSelectUI : UI_Logic
             }
             break;
 
-        case 79:
+        case UI_Sign.HORSE_SELECT_UI_RIGHT:
             {
                 if( ShiftHorseOp.GetInstance().IsRight() == false )
                 {
@@ -686,7 +686,7 @@ public class HorseSelectUI : UI_Logic
     /// </summary>
     public override void commonClickButton(BaseButton baseObj)
     {
-        if ((baseObj.m_iSign == 78) || (baseObj.m_iSign == 79))
+        if ((baseObj.m_iSign == UI_Sign.HORSE_SELECT_UI_LEFT) || (baseObj.m_iSign == UI_Sign.HORSE_SELECT_UI_RIGHT))
         {
             m_oAudio.PlaySound(EuAudioType.enum_type_turn_page);
         }
@@ -697,11 +697,11 @@ public class HorseSelectUI : UI_Logic
 
         switch (baseObj.m_iSign)
         {
-        case 70:
+        case UI_Sign.HORSE_SELECT_UI_BACK:
             ShiftUI( "ShiftPreviousUI" );
             break;
             
-        case 71:
+        case UI_Sign.HORSE_SELECT_UI_PAY:
             // On success the method returns early, so ClearDisplayRemark is scheduled only after a
             // failure message.
             RES_MSG msg = shiftHorseObj.IsFinishUpdateEquip( equipName );
@@ -744,36 +744,36 @@ public class HorseSelectUI : UI_Logic
             Invoke( "ClearDisplayRemark", 1f );
             break;
             
-        case 72:
+        case UI_Sign.HORSE_SELECT_UI_STORE:
             ShiftUI( "EnableStore" );
             break;
 
-        case 73:
+        case UI_Sign.HORSE_SELECT_UI_REIN:
             {
                 SetHorseInformation();
             }
             break;
 
-        case 74:
+        case UI_Sign.HORSE_SELECT_UI_SHOE:
             {
                 SetHorseInformation();
             }
             break;
 
-        case 75:
+        case UI_Sign.HORSE_SELECT_UI_SADDLE:
             {
                 bClickEquip = true;
                 SetHorseInformation();
             }
             break;
 
-        case 76:
+        case UI_Sign.HORSE_SELECT_UI_WHIP:
             {
                 SetHorseInformation();
             }
             break;
 
-        case 77:
+        case UI_Sign.HORSE_SELECT_UI_START:
             if( ChooseLevel.m_iLevelNum == 4 && CFileData.bCompleteEquipUpTutorial == false )
             {
                 DynamicLoadUI.instance.InactiveTutorialEquipUpUI();
@@ -784,13 +784,13 @@ public class HorseSelectUI : UI_Logic
 
         // Horse data is refreshed half a second later so the displayed values change after the
         // switch has begun.
-        case 78:
+        case UI_Sign.HORSE_SELECT_UI_LEFT:
             ShiftHorseOp.GetInstance().Left();
             ShiftRequireUpEuip();
             Invoke( "SetHorseInformation", 0.5f );
             break;
 
-        case 79:
+        case UI_Sign.HORSE_SELECT_UI_RIGHT:
             ShiftHorseOp.GetInstance().Right();
             ShiftRequireUpEuip();
             Invoke( "SetHorseInformation", 0.5f );
@@ -899,23 +899,23 @@ public class HorseSelectUI : UI_Logic
     {
         switch (baseObj.m_iSign)
         {
-        case 71:
+        case UI_Sign.HORSE_SELECT_UI_PAY:
             ButtonUpDownState.UpStateOfText(textPay);
             oSmallCoinFlag.transform.localScale = oriSmallCoinFlagScale;
             break;
-        case 72:
+        case UI_Sign.HORSE_SELECT_UI_STORE:
         	break;
 
-        case 73:
+        case UI_Sign.HORSE_SELECT_UI_REIN:
             ButtonUpDownState.BtnUpState(childOfRein, true );
             break;
-        case 74:
+        case UI_Sign.HORSE_SELECT_UI_SHOE:
             ButtonUpDownState.BtnUpState(childOfShoe, true );
             break;
-        case 75:
+        case UI_Sign.HORSE_SELECT_UI_SADDLE:
             ButtonUpDownState.BtnUpState(childOfSaddle, true );
             break;
-        case 76:
+        case UI_Sign.HORSE_SELECT_UI_WHIP:
             ButtonUpDownState.BtnUpState(childOfWhip, true );
             break;
         }

@@ -95,7 +95,7 @@ public class RewardConfirmUI : UI_Logic
             {
                 clickbtnOK = arrTm[i].gameObject.AddComponent<ClickButton>();
                 // 220 is the sign commonClickButton checks to recognise this OK button.
-                clickbtnOK.m_iSign = 220;
+                clickbtnOK.m_iSign = UI_Sign.REWARD_CONFIRM_UI_OK;
                 commonClickBtnDelegateSet(clickbtnOK);
             }
         }
@@ -107,7 +107,7 @@ public class RewardConfirmUI : UI_Logic
     }
     public override void commonClickButton(BaseButton baseObj)
     {
-        if (baseObj.m_iSign == 220)
+        if (baseObj.m_iSign == UI_Sign.REWARD_CONFIRM_UI_OK)
         {
             m_oAudio.PlaySound(EuAudioType.enum_type_btn_stone);
             // The reward is saved before the flag is cleared, so the list stays locked until the

@@ -146,58 +146,58 @@ public class ShopWithDollarUi : UI_Logic {
 		foreach (Transform child in objShopWithDollarUiOpParent.GetComponent<Transform>()) {
 			if (tBack.Equals(child.gameObject.name)) {
 				clickbtnBack = child.gameObject.AddComponent<ClickButton>();
-				clickbtnBack.m_iSign = 120;
+				clickbtnBack.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_BACK;
 				commonClickSet(clickbtnBack);
 			} else if (tDailytask.Equals(child.gameObject.name)) {
 				clickbtnDailytask = child.gameObject.AddComponent<ClickButton>();
-				clickbtnDailytask.m_iSign = 122;
+				clickbtnDailytask.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_DAILYTASK;
 				commonClickSet(clickbtnDailytask);
 			} else if (tStore.Equals(child.gameObject.name)) {
 				clickbtnStore = child.gameObject.AddComponent<ClickButton>();
-				clickbtnStore.m_iSign = 121;
+				clickbtnStore.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_STORE;
 				commonClickSet(clickbtnStore);
 			} else if (tCoin.Equals(child.gameObject.name)) {
 				clickbtnCoin = child.gameObject.AddComponent<ClickButton>();
-				clickbtnCoin.m_iSign = 123;
+				clickbtnCoin.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_COIN;
 				commonClickSet(clickbtnCoin);
 			} else if (tHorse.Equals(child.gameObject.name)) {
 				clickbtnHorse = child.gameObject.AddComponent<ClickButton>();
-				clickbtnHorse.m_iSign = 124;
+				clickbtnHorse.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_TOOL;
 				commonClickSet(clickbtnHorse);
 			} else if (tOffertime.Equals(child.gameObject.name)) {
 				clickbtnOffertime = child.gameObject.AddComponent<ClickButton>();			
-				clickbtnOffertime.m_iSign = 125;
+				clickbtnOffertime.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_OFFERTIME;
 				commonClickSet(clickbtnOffertime);
                 Invoke("ResetClickbtnOfferTime", 0.6f);
                 Invoke("ResetClickbtnOfferTime", 0.8f);
                 Invoke("ResetClickbtnOfferTime", 1.0f);
 			} else if (tCardOne.Equals(child.gameObject.name)) {
 				clickbtnWealthOne = child.gameObject.AddComponent<ClickButton>();			
-				clickbtnWealthOne.m_iSign = 126;
+				clickbtnWealthOne.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_ONE;
 				commonClickSet(clickbtnWealthOne);
 			} else if (tCardTwo.Equals(child.gameObject.name)) {
 				clickbtnWealthTwo = child.gameObject.AddComponent<ClickButton>();			
-				clickbtnWealthTwo.m_iSign = 127;
+				clickbtnWealthTwo.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_TWO;
 				commonClickSet(clickbtnWealthTwo);
 			} else if (tCardThree.Equals(child.gameObject.name)) {
 				clickbtnWealthThree = child.gameObject.AddComponent<ClickButton>();			
-				clickbtnWealthThree.m_iSign = 128;
+				clickbtnWealthThree.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_THREE;
 				commonClickSet(clickbtnWealthThree);
 			} else if (tCardFour.Equals(child.gameObject.name)) {
 				clickbtnWealthFour = child.gameObject.AddComponent<ClickButton>();			
-				clickbtnWealthFour.m_iSign = 129;
+				clickbtnWealthFour.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_FOUR;
 				commonClickSet(clickbtnWealthFour);
 			} else if (tCardFive.Equals(child.gameObject.name)) {
 				clickbtnWealthFive = child.gameObject.AddComponent<ClickButton>();			
-				clickbtnWealthFive.m_iSign = 130;
+				clickbtnWealthFive.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_FIVE;
 				commonClickSet(clickbtnWealthFive);
 			} else if (tCardSix.Equals(child.gameObject.name)) {
 				clickbtnWealthSix = child.gameObject.AddComponent<ClickButton>();			
-				clickbtnWealthSix.m_iSign = 131;
+				clickbtnWealthSix.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_SIX;
 				commonClickSet(clickbtnWealthSix);
             } else if ("videoad".Equals(child.gameObject.name)) {
                 clickbtnVideoAD = child.gameObject.AddComponent<ClickButton>();
-                clickbtnVideoAD.m_iSign = 1000;
+                clickbtnVideoAD.m_iSign = UI_Sign.VIDEO_AD;
                 commonClickSet(clickbtnVideoAD);
             }
         }
@@ -236,47 +236,47 @@ public class ShopWithDollarUi : UI_Logic {
         }  
 		int iSign = baseObj.m_iSign;
 		switch (iSign) {
-			case 120:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_BACK:
 				break;	
-			case 122:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_DAILYTASK:
 				break;			
-			case 121:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_STORE:
 				break;
-			case 123:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_COIN:
 				ButtonUpDownState.DownStateOfText(textOfCoin);	
 				break;
-			case 124:				
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_TOOL:				
                 ButtonUpDownState.DownStateOfText(textOfHorse);
                 break;
-			case 125:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_OFFERTIME:
 				clickbtnOffertime.guiTexture.texture = textureSelectOffertime;
                 ButtonUpDownState.DownStateOfText(textOfTime);
                 break;
-			case 126:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_ONE:
 				ButtonUpDownState.BtnDownState(arrTransWealthOneChild, 0, true, clickbtnWealthOne.guiTexture.pixelInset.x, clickbtnWealthOne.guiTexture.pixelInset.y, false);
 				ShowTextDownEffect(0);
 				break;		
-			case 127:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_TWO:
 				ButtonUpDownState.BtnDownState(arrTransWealthTwoChild, 1, true, clickbtnWealthTwo.guiTexture.pixelInset.x, clickbtnWealthTwo.guiTexture.pixelInset.y, false);
 				ShowTextDownEffect(1);
                 break;		
-			case 128:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_THREE:
 				ButtonUpDownState.BtnDownState(arrTransWealthThreeChild, 1, true, clickbtnWealthThree.guiTexture.pixelInset.x, clickbtnWealthThree.guiTexture.pixelInset.y, false);
 				ShowTextDownEffect(2);
                 break;		
-			case 129:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_FOUR:
 				ButtonUpDownState.BtnDownState(arrTransWealthFourChild, 1, true, clickbtnWealthFour.guiTexture.pixelInset.x, clickbtnWealthFour.guiTexture.pixelInset.y, false);
 				ShowTextDownEffect(3);
                 break;		
-			case 130:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_FIVE:
 				ButtonUpDownState.BtnDownState(arrTransWealthFiveChild, 1, true, clickbtnWealthFive.guiTexture.pixelInset.x, clickbtnWealthFive.guiTexture.pixelInset.y, false);
 				ShowTextDownEffect(4);
                 break;		
-			case 131:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_SIX:
 				ButtonUpDownState.BtnDownState(arrTransWealthSixChild, 1, true, clickbtnWealthSix.guiTexture.pixelInset.x, clickbtnWealthSix.guiTexture.pixelInset.y, false);
 				ShowTextDownEffect(5);
                 break;
-            case 1000:
+            case UI_Sign.VIDEO_AD:
                 if (Platform.g_bAdIsReady) {
                     return true;
                 }
@@ -329,62 +329,62 @@ public class ShopWithDollarUi : UI_Logic {
 	}
 	override public void commonClickButton(BaseButton baseObj) {
         Debug.Log ("log--按钮是commonClickButton==" + baseObj.m_iSign);
-		if (baseObj.m_iSign >= 126 && baseObj.m_iSign <= 131) {
+		if (baseObj.m_iSign >= UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_ONE && baseObj.m_iSign <= UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_SIX) {
 			m_oAudio.PlaySound(EuAudioType.enum_type_btn_wood);
 		} else {
 			m_oAudio.PlaySound(EuAudioType.enum_type_btn_stone);
 		}
 		int iSign = baseObj.m_iSign;
 		switch (iSign) {
-		case 120:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_BACK:
 	        DealBack();
 	        break;
 			
-		case 122:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_DAILYTASK:
 			
 	        break;
 		
-		case 121:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_STORE:
 			
 	        break;
 		
-		case 123:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_COIN:
 			
 	        break;
 		
-		case 124:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_TOOL:
 			Invoke("ShiftToolUI", 0.1f);
 	        break;
 			
-		case 125:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_OFFERTIME:
 	        UiOfferTime.bFromShopUI = true;
             DynamicLoadUI.instance.ActiveOfferTimeUI();
 	        break;
 			
-		case 126:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_ONE:
             BuyCoin(0);
 	        break;
 			
-		case 127:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_TWO:
             BuyCoin(1);
 	        break;
 			
-		case 128:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_THREE:
             BuyCoin(2);
 	        break;
 			
-		case 129:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_FOUR:
             BuyCoin(3);
 	        break;
 			
-		case 130:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_FIVE:
             BuyCoin(4);
 	        break;
 			
-		case 131:
+		case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_SIX:
             BuyCoin(5);
 	        break;
-        case 1000:
+        case UI_Sign.VIDEO_AD:
             if (Platform.g_bAdIsReady) {
                 Platform.PlayAd();
                 DynamicLoadUI.euBelowVideoAdUI= EuEnableUI.enum_ui_shop_dollar;
@@ -406,37 +406,37 @@ public class ShopWithDollarUi : UI_Logic {
     }
 	override public void commonLeaveButton(BaseButton baseObj) {
         switch (baseObj.m_iSign) {
-            case 123:
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_COIN:
                 ButtonUpDownState.UpStateOfText(textOfCoin);
                 break;
-            case 124:
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_TOOL:
                 ButtonUpDownState.UpStateOfText(textOfHorse);
                 break;
-            case 125:
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_OFFERTIME:
                 ButtonUpDownState.UpStateOfText(textOfTime);
                 clickbtnOffertime.guiTexture.texture = textureNoSelectOffertime;
                 break;
-			case 126:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_ONE:
 				ButtonUpDownState.BtnUpState(arrTransWealthOneChild, false);
 				ShowTextUpEffect(0);
 				break;		
-			case 127:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_TWO:
 				ButtonUpDownState.BtnUpState(arrTransWealthTwoChild, false);
                 ShowTextUpEffect(1);
                 break;		
-			case 128:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_THREE:
 				ButtonUpDownState.BtnUpState(arrTransWealthThreeChild, false);
                 ShowTextUpEffect(2);
                 break;		
-			case 129:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_FOUR:
 				ButtonUpDownState.BtnUpState(arrTransWealthFourChild, false);
                 ShowTextUpEffect(3);
                 break;		
-			case 130:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_FIVE:
 				ButtonUpDownState.BtnUpState(arrTransWealthFiveChild, false);
                 ShowTextUpEffect(4);
                 break;		
-			case 131:
+			case UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_SIX:
 				ButtonUpDownState.BtnUpState(arrTransWealthSixChild, false);
                 ShowTextUpEffect(5);
                 break;

@@ -180,37 +180,37 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
             if (btnBackStr.Equals(child.gameObject.name))
             {
                 clickbtnBack = child.gameObject.AddComponent<ClickButton>();
-                clickbtnBack.m_iSign = 120;
+                clickbtnBack.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_BACK;
                 commonClickSet(clickbtnBack);
             }
             else if (btnDailytaskStr.Equals(child.gameObject.name))
             {
                 clickbtnDailytask = child.gameObject.AddComponent<ClickButton>();
-                clickbtnDailytask.m_iSign = 122;
+                clickbtnDailytask.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_DAILYTASK;
                 commonClickSet(clickbtnDailytask);
             }
             else if (btnStoreStr.Equals(child.gameObject.name))
             {
                 clickbtnStore = child.gameObject.AddComponent<ClickButton>();
-                clickbtnStore.m_iSign = 121;
+                clickbtnStore.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_STORE;
                 commonClickSet(clickbtnStore);
             }
             else if (btnCoinStr.Equals(child.gameObject.name))
             {
                 clickbtnCoin = child.gameObject.AddComponent<ClickButton>();
-                clickbtnCoin.m_iSign = 123;
+                clickbtnCoin.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_COIN;
                 commonClickSet(clickbtnCoin);
             }
             else if (btnHorseStr.Equals(child.gameObject.name))
             {
                 clickbtnHorse = child.gameObject.AddComponent<ClickButton>();
-                clickbtnHorse.m_iSign = 124;
+                clickbtnHorse.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_TOOL;
                 commonClickSet(clickbtnHorse);
             }
             else if (btnOffertimeStr.Equals(child.gameObject.name))
             {
                 clickbtnOffertime = child.gameObject.AddComponent<ClickButton>();
-                clickbtnOffertime.m_iSign = 125;
+                clickbtnOffertime.m_iSign = UI_Sign.SHOP_WITH_DOLLAR_UI_OFFERTIME;
                 commonClickSet(clickbtnOffertime);
                 // The rect reset runs one second later through Invoke, by method name.
                 Invoke("ResetClickbtnOfferTime", 1.0f);
@@ -218,25 +218,25 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
             else if (btnAddSpeed.Equals(child.gameObject.name))
             {
                 clickbtnAddSpeed = child.gameObject.AddComponent<ClickButton>();
-                clickbtnAddSpeed.m_iSign = 132;
+                clickbtnAddSpeed.m_iSign = UI_Sign.SHOP_WITH_TOOL_UI_ADDSPEED;
                 commonClickSet(clickbtnAddSpeed);
             }
             else if (btnShield.Equals(child.gameObject.name))
             {
                 clickbtnShield = child.gameObject.AddComponent<ClickButton>();
-                clickbtnShield.m_iSign = 133;
+                clickbtnShield.m_iSign = UI_Sign.SHOP_WITH_TOOL_UI_SHIELD;
                 commonClickSet(clickbtnShield);
             }
             else if (btnAutoJump.Equals(child.gameObject.name))
             {
                 clickbtnAutoJump = child.gameObject.AddComponent<ClickButton>();
-                clickbtnAutoJump.m_iSign = 134;
+                clickbtnAutoJump.m_iSign = UI_Sign.SHOP_WITH_TOOL_UI_AUTOJUMP;
                 commonClickSet(clickbtnAutoJump);
             }
             else if ("videoad".Equals(child.gameObject.name))
             {
                 clickbtnVideoAD = child.gameObject.AddComponent<ClickButton>();
-                clickbtnVideoAD.m_iSign = 1000;
+                clickbtnVideoAD.m_iSign = UI_Sign.VIDEO_AD;
                 commonClickSet(clickbtnVideoAD);
             }
         }
@@ -279,31 +279,31 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
         int iSign = baseObj.m_iSign;
         switch (iSign)
         {
-            case 120:
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_BACK:
                 return true;
-            case 121:
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_STORE:
                 return true;
-            case 122:
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_DAILYTASK:
                 return true;
             // Cases 123 to 125 put their text into the pressed state. commonLeaveButton puts it
             // back.
-            case 123://文字变色
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_COIN://文字变色
                 ButtonUpDownState.DownStateOfText(textOfCoin);
                 return true;
-            case 124:
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_TOOL:
                 ButtonUpDownState.DownStateOfText(textOfHorse);
                 return true;
-            case 125:
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_OFFERTIME:
                 clickbtnOffertime.guiTexture.texture = textureSelectOffertime;
                 ButtonUpDownState.DownStateOfText(textOfTime);
                 return true;
-            case 132://BuyAddSpeed
+            case UI_Sign.SHOP_WITH_TOOL_UI_ADDSPEED://BuyAddSpeed
                 return true;
-            case 133://BuyShield
+            case UI_Sign.SHOP_WITH_TOOL_UI_SHIELD://BuyShield
                 return true;
-            case 134://BuyAutoJump
+            case UI_Sign.SHOP_WITH_TOOL_UI_AUTOJUMP://BuyAutoJump
                 return true;
-            case 1000://BuyVideoAd
+            case UI_Sign.VIDEO_AD://BuyVideoAd
                 // The video button accepts a press only when an ad is ready.
                 return Platform.g_bAdIsReady;
         }
@@ -330,7 +330,7 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
     //按下按钮
     public override void commonClickButton(BaseButton baseObj)
     {
-        if (baseObj.m_iSign >= 126 && baseObj.m_iSign <= 131)
+        if (baseObj.m_iSign >= UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_ONE && baseObj.m_iSign <= UI_Sign.SHOP_WITH_DOLLAR_UI_WEALTH_SIX)
         {
             m_oAudio.PlaySound(EuAudioType.enum_type_btn_wood);
         }
@@ -341,35 +341,35 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
         int iSign = baseObj.m_iSign;
         switch (iSign)
         {
-            case 120://返回
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_BACK://返回
                 DealBack();
                 break;
-            case 121://砖石类
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_STORE://砖石类
                 // The switch to the coin shop runs 0.1 s later through Invoke, not inside this
                 // click.
                 Invoke("ShiftToCoinUI", 0.1f);
                 break;
-            case 122://每日任务
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_DAILYTASK://每日任务
                 break;
-            case 123://金币
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_COIN://金币
                 Invoke("ShiftToCoinUI", 0.1f);
                 break;
-            case 124://马
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_TOOL://马
                 break;
-            case 125://优惠时间
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_OFFERTIME://优惠时间
                 UiOfferTime.bFromShopUI = true;
                 DynamicLoadUI.instance.ActiveOfferTimeUI();
                 break;
-            case 132://add speed
+            case UI_Sign.SHOP_WITH_TOOL_UI_ADDSPEED://add speed
                 BuyTool(0);
                 break;
-            case 133://shield
+            case UI_Sign.SHOP_WITH_TOOL_UI_SHIELD://shield
                 BuyTool(1);
                 break;
-            case 134://auto jump
+            case UI_Sign.SHOP_WITH_TOOL_UI_AUTOJUMP://auto jump
                 BuyTool(2);
                 break;
-            case 1000://video ad
+            case UI_Sign.VIDEO_AD://video ad
                 if (Platform.g_bAdIsReady == true)
                 {
                     Platform.PlayAd();
@@ -470,13 +470,13 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
         int iSign = baseObj.m_iSign;
         switch (iSign)
         {
-            case 123:
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_COIN:
                 ButtonUpDownState.UpStateOfText(textOfCoin);
                 break;
-            case 124:
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_TOOL:
                 ButtonUpDownState.UpStateOfText(textOfHorse);
                 break;
-            case 125:
+            case UI_Sign.SHOP_WITH_DOLLAR_UI_OFFERTIME:
                 ButtonUpDownState.UpStateOfText(textOfTime);
                 clickbtnOffertime.guiTexture.texture = textureNoSelectOffertime;
                 break;

@@ -61,25 +61,25 @@ public class StoreInGamingUI : UI_Logic, IRewardCallBack
             if (btnCancel.Equals(child.gameObject.name))
             {
                 clickbtnCancel = child.gameObject.AddComponent<ClickButton>();
-                clickbtnCancel.m_iSign = 135;
+                clickbtnCancel.m_iSign = UI_Sign.SHOP_WITH_TOOL_UI_CANCEL;
                 commomClickSet(clickbtnCancel);
             }
             else if (btnAddSpeed.Equals(child.gameObject.name))
             {
                 clickbtnAddSpeed = child.gameObject.AddComponent<ClickButton>();
-                clickbtnAddSpeed.m_iSign = 132;
+                clickbtnAddSpeed.m_iSign = UI_Sign.SHOP_WITH_TOOL_UI_ADDSPEED;
                 commomClickSet(clickbtnAddSpeed);
             }
             else if (btnShield.Equals(child.gameObject.name))
             {
                 clickbtnShield = child.gameObject.AddComponent<ClickButton>();
-                clickbtnShield.m_iSign = 133;
+                clickbtnShield.m_iSign = UI_Sign.SHOP_WITH_TOOL_UI_SHIELD;
                 commomClickSet(clickbtnShield);
             }
             else if (btnAutoJump.Equals(child.gameObject.name))
             {
                 clickbtnAutoJump = child.gameObject.AddComponent<ClickButton>();
-                clickbtnAutoJump.m_iSign = 134;
+                clickbtnAutoJump.m_iSign = UI_Sign.SHOP_WITH_TOOL_UI_AUTOJUMP;
                 commomClickSet(clickbtnAutoJump);
             }
         }
@@ -176,16 +176,16 @@ public class StoreInGamingUI : UI_Logic, IRewardCallBack
         int iSign = baseObj.m_iSign;
         switch (iSign)
         {
-            case 132:
+            case UI_Sign.SHOP_WITH_TOOL_UI_ADDSPEED:
                 BuyTool(0);
                 break;
-            case 133:
+            case UI_Sign.SHOP_WITH_TOOL_UI_SHIELD:
                 BuyTool(1);
                 break;
-            case 134:
+            case UI_Sign.SHOP_WITH_TOOL_UI_AUTOJUMP:
                 BuyTool(2);
                 break;
-            case 135:
+            case UI_Sign.SHOP_WITH_TOOL_UI_CANCEL:
                 OnCancel();
                 break;
 

@@ -160,7 +160,7 @@ public class UIDailyTask : UI_Logic,IRewardCallBack
                 cancel = ((Transform)tmp).gameObject;
                 this.clickbtnCancel = cancel.AddComponent<ClickButton>();
                 // 210 is the sign commonClickButton checks for the cancel button.
-                this.clickbtnCancel.m_iSign = 210;
+                this.clickbtnCancel.m_iSign = UI_Sign.DAILY_TASK_UI_CANCEL;
                 commonClickBtnDelegateSet(clickbtnCancel);
             }
         }
@@ -500,7 +500,7 @@ public class UIDailyTask : UI_Logic,IRewardCallBack
     {
         m_oAudio.PlaySound(EuAudioType.enum_type_btn_stone);
 
-        if (baseObj.m_iSign == 210)
+        if (baseObj.m_iSign == UI_Sign.DAILY_TASK_UI_CANCEL)
         {
             ShiftUI("OnDealCancel");
         }

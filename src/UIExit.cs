@@ -125,19 +125,19 @@ public class UIExit : UI_Logic {
             if (sMoreGames.Equals(arrTemp[i].name))
             {
                 clickbtnMoreGames = arrTemp[i].gameObject.AddComponent<ClickButton>();
-                clickbtnMoreGames.m_iSign = 230;
+                clickbtnMoreGames.m_iSign = UI_Sign.EXIT_UI_MOREGAMES;
                 commonClickBtnDelegateSet(clickbtnMoreGames);
             }
             else if (sYes.Equals(arrTemp[i].name))
             {
                 clickbtnYes = arrTemp[i].gameObject.AddComponent<ClickButton>();
-                clickbtnYes.m_iSign = 231;
+                clickbtnYes.m_iSign = UI_Sign.EXIT_UI_YES;
                 commonClickBtnDelegateSet(clickbtnYes);
             }
             else if (sNo.Equals(arrTemp[i].name))
             {
                 clickbtnNo = arrTemp[i].gameObject.AddComponent<ClickButton>();
-                clickbtnNo.m_iSign = 232;
+                clickbtnNo.m_iSign = UI_Sign.EXIT_UI_NO;
                 commonClickBtnDelegateSet(clickbtnNo);
             }
         }
@@ -164,14 +164,14 @@ public class UIExit : UI_Logic {
 	public override void commonClickButton(BaseButton baseObj){
 
 		switch (baseObj.m_iSign) {
-		case 230:
+		case UI_Sign.EXIT_UI_MOREGAMES:
             Platform.showMoreGames();
 			break;
-        case 231:
+        case UI_Sign.EXIT_UI_YES:
 
             Application.Quit();
             break;
-        case 232:
+        case UI_Sign.EXIT_UI_NO:
             if (Platform.isFullScreenSmallShowing())
             {
                 Platform.hideFullScreenSmall();
@@ -186,7 +186,7 @@ public class UIExit : UI_Logic {
     {
         switch (baseObj.m_iSign)
         {
-            case 231:
+            case UI_Sign.EXIT_UI_YES:
                 Application.Quit();
                 break;
         }

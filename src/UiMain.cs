@@ -258,12 +258,12 @@ public class UiMain : UI_Logic {
 			if(element.name.ToLower().Equals(strShop))
 			{    
 				clickbtnShop = element.gameObject.AddComponent<ClickButton>();
-				clickbtnShop.m_iSign = 40;
+				clickbtnShop.m_iSign = UI_Sign.MAIN_UI_SHOP;
 				commonbuttonSet(clickbtnShop);
 			}else if(strOffertime.Equals(element.gameObject.name))
 			{    
 				clickbtnOffertime = element.gameObject.AddComponent<ClickButton>();
-				clickbtnOffertime.m_iSign = 48;
+				clickbtnOffertime.m_iSign = UI_Sign.MAIN_UI_OFFERTIME;
 				commonbuttonSet(clickbtnOffertime);
 				// Recomputes the button's rect at three delays. ResetClickbtnOfferTime does
 				// nothing if the button has been destroyed in the meantime.
@@ -274,43 +274,43 @@ public class UiMain : UI_Logic {
 			else if(element.name.ToLower().Equals(strSinglePlayer))
 			{ 	   
 				clickbtnSinglePlayer = element.gameObject.AddComponent<ClickButton>();
-				clickbtnSinglePlayer.m_iSign = 42;
+				clickbtnSinglePlayer.m_iSign = UI_Sign.MAIN_UI_SINGLEPLAYER;
 				commonbuttonSet(clickbtnSinglePlayer);
 			}
 			else if(element.name.ToLower().Equals(strMyHorse))
 			{    
 				clickbtnMyHorse = element.gameObject.AddComponent<ClickButton>();
-				clickbtnMyHorse.m_iSign = 41;
+				clickbtnMyHorse.m_iSign = UI_Sign.MAIN_UI_MYHORSE;
 				commonbuttonSet(clickbtnMyHorse);
 			}
 			else if(element.name.ToLower().Equals(strLeft))
 			{    
 				clickbtnLeft = element.gameObject.AddComponent<ClickButton>();
-				clickbtnLeft.m_iSign = 43;
+				clickbtnLeft.m_iSign = UI_Sign.MAIN_UI_LEFT;
 				commonbuttonSet(clickbtnLeft);
 			}
 			else if(element.name.ToLower().Equals(strRight))
 			{    
 				clickbtnRight = element.gameObject.AddComponent<ClickButton>();
-				clickbtnRight.m_iSign = 44;
+				clickbtnRight.m_iSign = UI_Sign.MAIN_UI_RIGHT;
 				commonbuttonSet(clickbtnRight);
 			}
 			else if(element.name.ToLower().Equals(strStore))
 			{    
 				clickbtnStore = element.gameObject.AddComponent<ClickButton>();
-				clickbtnStore.m_iSign = 45;
+				clickbtnStore.m_iSign = UI_Sign.MAIN_UI_STORE;
 				commonbuttonSet(clickbtnStore);
 			}
 			else if(element.name.ToLower().Equals(strCenter))
 			{    
 				clickbtnCenter = element.gameObject.AddComponent<ClickButton>();
-				clickbtnCenter.m_iSign = 46;
+				clickbtnCenter.m_iSign = UI_Sign.MAIN_UI_BACK;
 				commonbuttonSet(clickbtnCenter);
 			}
 			else if(element.name.ToLower().Equals(strDailyTask))
 			{    
 				clickbtnDailyTask = element.gameObject.AddComponent<ClickButton>();
-				clickbtnDailyTask.m_iSign = 47;
+				clickbtnDailyTask.m_iSign = UI_Sign.MAIN_UI_DAILYTASK;
 				commonbuttonSet(clickbtnDailyTask);
 			}
 		}	
@@ -335,7 +335,7 @@ public class UiMain : UI_Logic {
 		
 		switch(iType)
 		{
-			case 44:{
+			case UI_Sign.MAIN_UI_RIGHT:{
 				// The right arrow is accepted only when ShiftHorseOp allows a move right and the
 				// current horse number is below the total horse count. A refused touch returns
 				// false.
@@ -343,13 +343,13 @@ public class UiMain : UI_Logic {
 					break;
 				}
 				return false;}
-			case 43:{
+			case UI_Sign.MAIN_UI_LEFT:{
 				if(ShiftHorseOp.GetInstance().IsLeft() ){
 					break;
 				}
 				return false;
 			}
-			case 48:{
+			case UI_Sign.MAIN_UI_OFFERTIME:{
 				// Press feedback: commonLeaveButton restores the unselected texture and the text
 				// state.
 				clickbtnOffertime.guiTexture.texture = textureSelectOffertime;
@@ -369,7 +369,7 @@ public class UiMain : UI_Logic {
 	public override void commonClickButton(BaseButton baseObj )
 	{
 		// Page arrows play the page-turn sound as well as the button sound.
-		if(baseObj.m_iSign == 43 || baseObj.m_iSign == 44){
+		if(baseObj.m_iSign == UI_Sign.MAIN_UI_LEFT || baseObj.m_iSign == UI_Sign.MAIN_UI_RIGHT){
 			m_oAudio.PlaySound(EuAudioType.enum_type_btn_stone);
 			m_oAudio.PlaySound(EuAudioType.enum_type_turn_page);
 		}
@@ -377,27 +377,27 @@ public class UiMain : UI_Logic {
 			m_oAudio.PlaySound(EuAudioType.enum_type_btn_stone);
 		}
 		switch(baseObj.m_iSign)
-		{	case 40:{	ShiftUI("EnableShopUI");		break;}
-			case 41:{	ShiftUI("EnableMyHorseUI");		break;}
-			case 42:{	ShiftUI("EnableLevelUI");		break;}
-			case 43:{	
+		{	case UI_Sign.MAIN_UI_SHOP:{	ShiftUI("EnableShopUI");		break;}
+			case UI_Sign.MAIN_UI_MYHORSE:{	ShiftUI("EnableMyHorseUI");		break;}
+			case UI_Sign.MAIN_UI_SINGLEPLAYER:{	ShiftUI("EnableLevelUI");		break;}
+			case UI_Sign.MAIN_UI_LEFT:{	
 				// Switching horses happens at once, without a screen shift, and the panel is
 				// redrawn for the new horse.
 				ShiftHorseOp.GetInstance().Left();
 				SetHorseInformation();
 				break;
 			}
-			case 44:{	
+			case UI_Sign.MAIN_UI_RIGHT:{	
 				ShiftHorseOp.GetInstance().Right();
 				SetHorseInformation();
 				break;
 			}
-			case 45:{	ShiftUI("EnableStoreUi");		break;}
-			case 46:{	OnClickBtnBack();		break;}
-			case 47:{	ShiftUI("EnableDailyTaskUI");		break;}
+			case UI_Sign.MAIN_UI_STORE:{	ShiftUI("EnableStoreUi");		break;}
+			case UI_Sign.MAIN_UI_BACK:{	OnClickBtnBack();		break;}
+			case UI_Sign.MAIN_UI_DAILYTASK:{	ShiftUI("EnableDailyTaskUI");		break;}
 			// The offer popup opens directly, without a shift. bFromShopUI false marks it as
 			// opened from the stable.
-			case 48:{	UiOfferTime.bFromShopUI = false;DynamicLoadUI.instance.ActiveOfferTimeUI();		break;}
+			case UI_Sign.MAIN_UI_OFFERTIME:{	UiOfferTime.bFromShopUI = false;DynamicLoadUI.instance.ActiveOfferTimeUI();		break;}
 		}
 	}
 	
@@ -525,7 +525,7 @@ public class UiMain : UI_Logic {
 	}
 	
 	public override void commonLeaveButton(BaseButton baseObj){
-		if(baseObj.m_iSign == 48){
+		if(baseObj.m_iSign == UI_Sign.MAIN_UI_OFFERTIME){
 			ButtonUpDownState.UpStateOfText(textOfTime);
 			clickbtnOffertime.guiTexture.texture = textureNoSelectOffertime;
 		}

@@ -381,73 +381,73 @@ public class UpdateHorse : UI_Logic {
             if (graphicName_1.Equals(child.gameObject.name)) //传前面字符串--》防止对象的mane跟NULL的时候出现异常
             {
                 clickbtnBack = child.gameObject.AddComponent<ClickButton>();
-                clickbtnBack.m_iSign = 91;
+                clickbtnBack.m_iSign = UI_Sign.UPDATE_HORSE_UI_BACK;
                 commonClickSet(clickbtnBack);
             }
             else if (graphicName_2.Equals(child.gameObject.name))
             {
                 clickbtnLeft = child.gameObject.AddComponent<ClickButton>();
-                clickbtnLeft.m_iSign = 94;
+                clickbtnLeft.m_iSign = UI_Sign.UPDATE_HORSE_UI_LEFT;
                 commonClickSet(clickbtnLeft);
             }
             else if (graphicName_3.Equals(child.gameObject.name))
             {
                 clickbtnRight = child.gameObject.AddComponent<ClickButton>();
-                clickbtnRight.m_iSign = 95;
+                clickbtnRight.m_iSign = UI_Sign.UPDATE_HORSE_UI_RIGHT;
                 commonClickSet(clickbtnRight);
             }
             else if (graphicName_4.Equals(child.gameObject.name))
             {
                 clickbtnStore = child.gameObject.AddComponent<ClickButton>();
-                clickbtnStore.m_iSign = 92;
+                clickbtnStore.m_iSign = UI_Sign.UPDATE_HORSE_UI_STORE;
                 commonClickSet(clickbtnStore);
             }
             else if (graphicName_5.Equals(child.gameObject.name))
             {
                 clickbtnDailytask = child.gameObject.AddComponent<ClickButton>();
-                clickbtnDailytask.m_iSign = 93;
+                clickbtnDailytask.m_iSign = UI_Sign.UPDATE_HORSE_UI_DAILYTASK;
                 commonClickSet(clickbtnDailytask);
             }
             else if (graphicName_6.Equals(child.gameObject.name))
             {
                 clickbtnPay = child.gameObject.AddComponent<ClickButton>();
-                clickbtnPay.m_iSign = 100;
+                clickbtnPay.m_iSign = UI_Sign.UPDATE_HORSE_UI_PAY;
                 commonClickSet(clickbtnPay);
             }
             else if (graphicName_7.Equals(child.gameObject.name))
             {
                 clickbtnShoe = child.gameObject.AddComponent<ClickButton>();
-                clickbtnShoe.m_iSign = 97;
+                clickbtnShoe.m_iSign = UI_Sign.UPDATE_HORSE_UI_SHOE;
                 commonClickSet(clickbtnShoe);
             }
             else if (graphicName_8.Equals(child.gameObject.name))
             {
                 clickbtnRein = child.gameObject.AddComponent<ClickButton>();
-                clickbtnRein.m_iSign = 96;
+                clickbtnRein.m_iSign = UI_Sign.UPDATE_HORSE_UI_REIN;
                 commonClickSet(clickbtnRein);
             }
             else if (graphicName_9.Equals(child.gameObject.name))
             {
                 clickbtnSaddle = child.gameObject.AddComponent<ClickButton>();
-                clickbtnSaddle.m_iSign = 98;
+                clickbtnSaddle.m_iSign = UI_Sign.UPDATE_HORSE_UI_SADDLE;
                 commonClickSet(clickbtnSaddle);
             }
             else if (graphicName_10.Equals(child.gameObject.name))
             {
                 clickbtnWhip = child.gameObject.AddComponent<ClickButton>();
-                clickbtnWhip.m_iSign = 99;
+                clickbtnWhip.m_iSign = UI_Sign.UPDATE_HORSE_UI_WHIP;
                 commonClickSet(clickbtnWhip);
             }
             else if (graphicName_11.Equals(child.gameObject.name))
             {
                 clickbtnPayHorse = child.gameObject.AddComponent<ClickButton>();
-                clickbtnPayHorse.m_iSign = 115;
+                clickbtnPayHorse.m_iSign = UI_Sign.SHOP_WITH_HORSE_UI_PAY;
                 commonClickSet(clickbtnPayHorse);
             }
             else if ("videoad".Equals(child.gameObject.name))
             {
                 clickbtnVideoAD = child.gameObject.AddComponent<ClickButton>();
-                clickbtnVideoAD.m_iSign = 1000;
+                clickbtnVideoAD.m_iSign = UI_Sign.VIDEO_AD;
                 commonClickSet(clickbtnVideoAD);
             }
         }
@@ -534,25 +534,25 @@ public class UpdateHorse : UI_Logic {
         }
         switch (baseObj.m_iSign)
         {
-            case 91:    //back
+            case UI_Sign.UPDATE_HORSE_UI_BACK:    //back
                 break;
-            case 92:    //store
+            case UI_Sign.UPDATE_HORSE_UI_STORE:    //store
                 break;
-            case 93:    //dailytask
+            case UI_Sign.UPDATE_HORSE_UI_DAILYTASK:    //dailytask
                 break;
-			case 94:    
+			case UI_Sign.UPDATE_HORSE_UI_LEFT:    
 			if (!shiftHorseObj.IsLeft())
 			{
 				return false;
 			}
 				break;
-			case 95:    
+			case UI_Sign.UPDATE_HORSE_UI_RIGHT:    
 			if (!shiftHorseObj.IsRight())
 			{
 				return false;
 			}
 				break;
-			case 96:    
+			case UI_Sign.UPDATE_HORSE_UI_REIN:    
 				// Selecting an equip only moves the highlight and the pressed look here; the
 				// refresh happens on click.
 				CancelSelectedTexture(equipName);
@@ -560,38 +560,38 @@ public class UpdateHorse : UI_Logic {
 				clickbtnRein.guiTexture.texture = textureSelect;
                 ButtonUpDownState.BtnDownState(childOfRein, 3, false, clickbtnRein.guiTexture.pixelInset.x, clickbtnRein.guiTexture.pixelInset.y, true);
 				break;
-			case 97:     
+			case UI_Sign.UPDATE_HORSE_UI_SHOE:     
 				CancelSelectedTexture(equipName);
 				equipName = EQUIP_NAME.enum_equip_shoe;
 				clickbtnShoe.guiTexture.texture = textureSelect;
 				ButtonUpDownState.BtnDownState(childOfShoe, 3, false, clickbtnShoe.guiTexture.pixelInset.x, clickbtnShoe.guiTexture.pixelInset.y, true);
 				break;
-			case 98:     
+			case UI_Sign.UPDATE_HORSE_UI_SADDLE:     
 				CancelSelectedTexture(equipName);
 				equipName = EQUIP_NAME.enum_equip_saddle;
 				clickbtnSaddle.guiTexture.texture = textureSelect;
 				ButtonUpDownState.BtnDownState(childOfSaddle, 3, false, clickbtnSaddle.guiTexture.pixelInset.x, clickbtnSaddle.guiTexture.pixelInset.y, true);
             	break;
-			case 99:     
+			case UI_Sign.UPDATE_HORSE_UI_WHIP:     
 				CancelSelectedTexture(equipName);
 				equipName = EQUIP_NAME.enum_equip_whip;
 				clickbtnWhip.guiTexture.texture = textureSelect;
 				ButtonUpDownState.BtnDownState(childOfWhip, 3, false, clickbtnWhip.guiTexture.pixelInset.x, clickbtnWhip.guiTexture.pixelInset.y, true);
             	break;
-			case 100:
+			case UI_Sign.UPDATE_HORSE_UI_PAY:
                 ButtonUpDownState.DownStateOfText(textPay);
                 {
                     oSmallCoinFlag.transform.localScale = downSmallCoinFlagScale;
                 }
 				break;
-            case 115:
+            case UI_Sign.SHOP_WITH_HORSE_UI_PAY:
                 ButtonUpDownState.DownStateOfText(textHorsePrice);
                 {
                     oPayHorseSmallCoinFlag.transform.localScale = downSmallCoinFlagScale;
                 }
                 break;
             // The ad button accepts a press only when an ad is ready.
-            case 1000:
+            case UI_Sign.VIDEO_AD:
                 {
                     return Platform.g_bAdIsReady;
                 }
@@ -617,7 +617,7 @@ public class UpdateHorse : UI_Logic {
     /// </summary>
     public override void commonClickButton(BaseButton baseObj)
     {
-        if ((baseObj.m_iSign == 95) || (baseObj.m_iSign == 94))
+        if ((baseObj.m_iSign == UI_Sign.UPDATE_HORSE_UI_RIGHT) || (baseObj.m_iSign == UI_Sign.UPDATE_HORSE_UI_LEFT))
         {
             m_oAudio.PlaySound(EuAudioType.enum_type_turn_page);
         }
@@ -627,13 +627,13 @@ public class UpdateHorse : UI_Logic {
         }
         switch (baseObj.m_iSign)
         {
-            case 91:
+            case UI_Sign.UPDATE_HORSE_UI_BACK:
                 DealBack();
                 break;
-            case 92:
+            case UI_Sign.UPDATE_HORSE_UI_STORE:
                 ShiftUI("EnableStore");
                 break;
-            case 94:    //left
+            case UI_Sign.UPDATE_HORSE_UI_LEFT:    //left
             // bShow makes Update also refresh and open the door on the next frame. Stats are
             // redrawn after 0.5 s, presumably once the camera has moved.
             shiftHorseObj.Left();
@@ -642,30 +642,30 @@ public class UpdateHorse : UI_Logic {
             Invoke("SetHorseInformation", 0.5f);
 			ShiftEquipUpOrPayHorse();
             break;
-            case 95:    //right
+            case UI_Sign.UPDATE_HORSE_UI_RIGHT:    //right
             shiftHorseObj.Right();
             bShow = true;
             Invoke("SetHorseInformation", 0.5f);
 			ShiftRequireUpEuip();
 			ShiftEquipUpOrPayHorse();
             break;
-			case 96:    
+			case UI_Sign.UPDATE_HORSE_UI_REIN:    
 			ShiftEquipUpOrPayHorse();
             SetHorseInformation();
             break;
-			case 97:     
+			case UI_Sign.UPDATE_HORSE_UI_SHOE:     
 			ShiftEquipUpOrPayHorse();
             SetHorseInformation();
             break;
-			case 98:     
+			case UI_Sign.UPDATE_HORSE_UI_SADDLE:     
 			ShiftEquipUpOrPayHorse();
             SetHorseInformation();
             break;
-			case 99:     
+			case UI_Sign.UPDATE_HORSE_UI_WHIP:     
 			ShiftEquipUpOrPayHorse();
             SetHorseInformation();
             break;
-			case 100:
+			case UI_Sign.UPDATE_HORSE_UI_PAY:
 			// When coins run short, the shop opens with this screen recorded as the screen to
 			// return to. On success, the daily upgrade count and the tutorial flag are saved, and
 			// the gain numbers flash.
@@ -692,7 +692,7 @@ public class UpdateHorse : UI_Logic {
       		}
 			Invoke("ClearDisplayRemark", 1.0f);
             break;
-			case 115:     //payHorse
+			case UI_Sign.SHOP_WITH_HORSE_UI_PAY:     //payHorse
 				// A successful purchase returns early, so the remark clear is only scheduled for
 				// the other results.
 				switch(shiftHorseObj.UnlockHorse())
@@ -715,9 +715,9 @@ public class UpdateHorse : UI_Logic {
 				}
 				Invoke("ClearBuyPrompt", 1.0f);
                 break;
-            case 93:
+            case UI_Sign.UPDATE_HORSE_UI_DAILYTASK:
                 break;
-            case 1000:
+            case UI_Sign.VIDEO_AD:
                 if (Platform.g_bAdIsReady)
                 {
                     Platform.PlayAd();
@@ -799,33 +799,33 @@ public class UpdateHorse : UI_Logic {
     {
         switch (baseObj.m_iSign)
         {
-            case 91:
+            case UI_Sign.UPDATE_HORSE_UI_BACK:
                 break;
-            case 92:
+            case UI_Sign.UPDATE_HORSE_UI_STORE:
                 break;
-            case 93:
+            case UI_Sign.UPDATE_HORSE_UI_DAILYTASK:
                 break;
-            case 94:
+            case UI_Sign.UPDATE_HORSE_UI_LEFT:
                 break;
-            case 95:
+            case UI_Sign.UPDATE_HORSE_UI_RIGHT:
                 break;
-            case 96:
+            case UI_Sign.UPDATE_HORSE_UI_REIN:
 				ButtonUpDownState.BtnUpState(childOfRein, true);
                 break;
-            case 97:
+            case UI_Sign.UPDATE_HORSE_UI_SHOE:
 				ButtonUpDownState.BtnUpState(childOfShoe, true);
                 break;
-            case 98:
+            case UI_Sign.UPDATE_HORSE_UI_SADDLE:
 				ButtonUpDownState.BtnUpState(childOfSaddle, true);
                 break;
-            case 99:
+            case UI_Sign.UPDATE_HORSE_UI_WHIP:
 				ButtonUpDownState.BtnUpState(childOfWhip, true);
                 break;
-			case 100:
+			case UI_Sign.UPDATE_HORSE_UI_PAY:
                 ButtonUpDownState.UpStateOfText(textPay);
                 oSmallCoinFlag.transform.localScale = oriSmallCoinFlagScale;
                 break;
-			case 115:
+			case UI_Sign.SHOP_WITH_HORSE_UI_PAY:
                 ButtonUpDownState.UpStateOfText(textHorsePrice);
                 oPayHorseSmallCoinFlag.transform.localScale = oriSmallCoinFlagScale;
                 break;
