@@ -20,7 +20,7 @@ public class CCrossBar : CObstacle {
     {
         // Beyond |z| 130 the bar sits on a bend, so a rotated rectangle from the transform is
         // tested instead of axis-aligned distances.
-        if (Mathf.Abs(transform.position.z) > 130)
+        if (Mathf.Abs(transform.position.z) > Quar.BEND_Z)
         {
             float x0 = 0;
             float y0 = 0;

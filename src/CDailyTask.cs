@@ -13,11 +13,11 @@ public class CDailyTask
 
     static CDailyTask()
     {
-        arrTaskType = new EmTaskType[5];
-        arrTaskParams = new int[5] {5,1,1,100,50};
-        arrTaskReward = new int[5] {200,200,200,200,200};
-        arrTaskDesc = new string[5] {"今日在线时长达到5小时","今日更新装备次数为1次","今日获取勇士图鉴1张","今日获得100护盾","今日赢得50个不浪费箭"};
-        for (int i = 0; i < 5; i++)
+        arrTaskType = new EmTaskType[CFileData.TASK_COUNT];
+        arrTaskParams = new int[CFileData.TASK_COUNT] {5,1,1,100,50};
+        arrTaskReward = new int[CFileData.TASK_COUNT] {200,200,200,200,200};
+        arrTaskDesc = new string[CFileData.TASK_COUNT] {"今日在线时长达到5小时","今日更新装备次数为1次","今日获取勇士图鉴1张","今日获得100护盾","今日赢得50个不浪费箭"};
+        for (int i = 0; i < CFileData.TASK_COUNT; i++)
         {
             // Task types are numbered from 1, so slot i maps to enum value i + 1.
             arrTaskType[i] = (EmTaskType)(i + 1);
@@ -32,7 +32,7 @@ public class CDailyTask
     {
         bool bState = false;
 
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < CFileData.TASK_COUNT; i++)
         {
             int iValue = CFileData.GetValueOfTaskType(arrTaskType[i]);
             // Only a 0 is promoted, so a task already claimed (2) is never reopened by further

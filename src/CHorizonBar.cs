@@ -52,7 +52,7 @@ public class CHorizonBar : CObstacle {
     {
         // On a bend (|z| > 130) the rotated footprint is tested. On a straight the test uses x and
         // z distances from the bar.
-        if (Mathf.Abs(transform.position.z) > 130)
+        if (Mathf.Abs(transform.position.z) > Quar.BEND_Z)
         {
             float x0 = 0;
             float y0 = 0;

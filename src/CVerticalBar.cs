@@ -21,7 +21,7 @@ public class CVerticalBar : CObstacle {
 		m_fDis = Quar.GetDisToCenter(transform.position.x, transform.position.z);
 		m_fBeginJumpDis = 8.4f;
 
-		if (Mathf.Abs(transform.position.z) > 130)
+		if (Mathf.Abs(transform.position.z) > Quar.BEND_Z)
 		{
 			float fRotY = Quar.CalculateAngle(transform.position.x, transform.position.z);
 			Quaternion rotation = Quaternion.Euler(transform.eulerAngles.x,
@@ -50,7 +50,7 @@ public class CVerticalBar : CObstacle {
 		Quar.Construct(ts, m_oRect, 1.2f, 2.5f);
         if (Quar.IsInside(m_oRect, new Point(transform.position.x, transform.position.z)))
         {
-            if (Mathf.Abs(transform.position.z) > 130)
+            if (Mathf.Abs(transform.position.z) > Quar.BEND_Z)
             {
                 float fEstimateDis = Quar.GetDisToCenter(ts.position.x, ts.position.z);
 

@@ -7,7 +7,7 @@ using UnityEngine;
 public class CloneHorseInStable : MonoBehaviour
 {
 	public static CloneHorseInStable instance;
-	private GameObject[] arrHorse = new GameObject[6];
+	private GameObject[] arrHorse = new GameObject[CFileData.HORSE_COUNT];
 
 	void Awake()
 	{

@@ -42,7 +42,7 @@ public class CurLevelInfo : UI_Logic
 	/// </summary>
 	private void InitTexture()
 	{
-			int iSumLevel = 60;
+			int iSumLevel = CFileData.LEVEL_COUNT;
 			Texture[] texList = new Texture[iSumLevel];
 			string[] texStrList = { "1_27_31_39_50", "2_4_22", "3_16_19_21_49_51", "5", "6", "7_9_33_37_53_55_57_60", "8_35_38_40_56_58_59", 
 									"10_11", "12_42_48_54", "13_25", "14", "15_20", "17_23_32", "18_24_30_36", "26", "28", "29_34_43", 
@@ -171,7 +171,7 @@ public class CurLevelInfo : UI_Logic
 		// "1_27_31_39_50", so that file is loaded. Indices outside 0..59 leave the picture
 		// unchanged.
 		int iLevel = ChooseLevel.m_iLevelNum;
-		if(iLevel >= 0 && iLevel < 60){
+		if(iLevel >= 0 && iLevel < CFileData.LEVEL_COUNT){
 			string[] texStrList = { "1_27_31_39_50", "2_4_22", "3_16_19_21_49_51", "5", "6", "7_9_33_37_53_55_57_60", "8_35_38_40_56_58_59", 
 									"10_11", "12_42_48_54", "13_25", "14", "15_20", "17_23_32", "18_24_30_36", "26", "28", "29_34_43", 
 									"41_46", "44_45", "47_52" };

@@ -30,12 +30,12 @@ public class DailyLoginUI : UI_Logic {
 	GameObject oWoodTop;
 	GameObject oWoodDown;
 	GameObject oWoodArrow;
-    GameObject[] arrWoodTop = new GameObject[5];
-    GameObject[] arrWoodDown = new GameObject[5];
-    GameObject[] arrWoodArrow = new GameObject[5];
+    GameObject[] arrWoodTop = new GameObject[TOTAL_SIGN_TIMES];
+    GameObject[] arrWoodDown = new GameObject[TOTAL_SIGN_TIMES];
+    GameObject[] arrWoodArrow = new GameObject[TOTAL_SIGN_TIMES];
     
-	GameObject[] arrClaimFlag = new GameObject [5];
-	GameObject[] arrWhiteArrow = new GameObject[5];
+	GameObject[] arrClaimFlag = new GameObject[TOTAL_SIGN_TIMES];
+	GameObject[] arrWhiteArrow = new GameObject[TOTAL_SIGN_TIMES];
 	
 	/// <summary>
 	/// Day items with an index below 3 keep coinFlagLess. Items with index 3 or higher keep
@@ -302,7 +302,7 @@ public class DailyLoginUI : UI_Logic {
 			// Only day indices 0..4 pass a reward to CFileData.SetCoinCount. Outside that range
 			// the claim is still marked done, with no reward passed.
 			int days = UIFirstPage.instance.signTimes -1;
-			if(days >= 0 && days < 5)
+			if(days >= 0 && days < TOTAL_SIGN_TIMES)
 				CFileData.SetCoinCount(arrDailyReward[days]);
 			
 			// The click button is disabled and bToClaim is cleared, so a refresh will not show the

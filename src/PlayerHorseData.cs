@@ -50,7 +50,7 @@ public class PlayerHorseData
 	/// </summary>
 	public static void Init()
 	{
-		arrHorseInformation = new CHorseInformation[6]
+		arrHorseInformation = new CHorseInformation[CFileData.HORSE_COUNT]
 		{
 			NewHorse("Barb",          14f, 3.0f, 100f, 1, 0,     1,  300),
 			NewHorse("Thoroughbreds", 16f, 3.5f, 110f, 2, 0,     1,  400),

@@ -96,12 +96,12 @@ public class ShiftHorseOp
 		// Maps stall position to horse id: unlocked horses first, then locked ones, each group in
 		// ascending id. With 0, 2 and 3 unlocked the table is {0,2,3,1,4,5}. It is built only
 		// while bInitRealityId is false, so that flag must be cleared to re-rank after an unlock.
-		g_arrHorseRealityID = new int[6];
-		int[] arrUnlockID = new int[6];
-		int[] arrLockeId = new int[6];
+		g_arrHorseRealityID = new int[CFileData.HORSE_COUNT];
+		int[] arrUnlockID = new int[CFileData.HORSE_COUNT];
+		int[] arrLockeId = new int[CFileData.HORSE_COUNT];
 		int _unlockCount = 0,_lockCount = 0;
 		
-		for(int i = 0; i < 6; i++)
+		for(int i = 0; i < CFileData.HORSE_COUNT; i++)
 		{
 			if(CFileData.arrbHorseUnlock[i])
 			{

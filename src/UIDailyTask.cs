@@ -40,10 +40,10 @@ public class UIDailyTask : UI_Logic,IRewardCallBack
 
     private GameObject[] arrItem;
     private string strTaskItem = "UI/DailyTaskItemUI";
-    private GameObject[] arrClickbtnTaskItem = new GameObject[5];
-    private GameObject[] arrComplete = new GameObject[5];
+    private GameObject[] arrClickbtnTaskItem = new GameObject[TASK_COUNT];
+    private GameObject[] arrComplete = new GameObject[TASK_COUNT];
     //进度
-    private GameObject[]  arrObjProgress = new GameObject[5];
+    private GameObject[]  arrObjProgress = new GameObject[TASK_COUNT];
 
     private float beginY;
     private float endY;
