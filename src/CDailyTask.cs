@@ -37,7 +37,7 @@ public class CDailyTask
             int iValue = CFileData.GetValueOfTaskType(arrTaskType[i]);
             // Only a 0 is promoted, so a task already claimed (2) is never reopened by further
             // progress.
-            if (CFileData.GetValueOfTaskType(arrTaskType[i]) >= arrTaskParams[i] && CFileData.arrResultClaimTask[i] == 0)
+            if (iValue >= arrTaskParams[i] && CFileData.arrResultClaimTask[i] == 0)
             {
                 CFileData.arrResultClaimTask[i] = 1;
             }

@@ -24,10 +24,9 @@ public class CVerticalBar : CObstacle {
 		if (Mathf.Abs(transform.position.z) > Quar.BEND_Z)
 		{
 			float fRotY = Quar.CalculateAngle(transform.position.x, transform.position.z);
-			Quaternion rotation = Quaternion.Euler(transform.eulerAngles.x,
+			transform.rotation = Quaternion.Euler(transform.eulerAngles.x,
 													transform.eulerAngles.y - fRotY,
 													transform.eulerAngles.z);
-			transform.rotation = rotation;
 		}
 	}
 

@@ -146,9 +146,6 @@ public class CurLevelInfo : UI_Logic
 		Debug.Log("lordetec--textSiteName名字：" + LevelInformation.arrLevel[ChooseLevel.m_iLevelNum].strSiteName);
 		textRound.text = LevelInformation.arrLevel[ChooseLevel.m_iLevelNum].sMatchLength + " m";
 		textCompetitors.text =  LevelInformation.arrLevel[ChooseLevel.m_iLevelNum].sPersonCount + " W";
-		if(LevelInformation.arrLevel[ChooseLevel.m_iLevelNum].sPersonCount > 1){
-			textCompetitors.text = textCompetitors.text ?? "";
-		}
 		textTaskOne.text = LevelInformation.GetTaskOneDesc(ChooseLevel.m_iLevelNum);
 		textTaskTwo.text = LevelInformation.GetTaskTwoDesc(ChooseLevel.m_iLevelNum);
 		textTaskThree.text = LevelInformation.GetTaskThreeDesc(ChooseLevel.m_iLevelNum);
@@ -257,14 +254,12 @@ public class CurLevelInfo : UI_Logic
 	{
 		// While a screen shift holds the UI lock, touches are refused.
 		if(ShiftUiWithBackground.g_bLockUI){	return false;}
-		int iType = baseObj.m_iSign;
 		
 		return true;
 	}
 	
 	public override void commonDragButton(BaseButton baseObj)
 	{
-		int iType = baseObj.m_iSign;	
 	}
 	void ShiftPreviousUI()
 	{
@@ -307,7 +302,7 @@ public class CurLevelInfo : UI_Logic
 			case UI_Sign.LEVEL_INFO_UI_BACK:	ShiftUI("ShiftPreviousUI");		break;
 			case UI_Sign.LEVEL_INFO_UI_DAILYTASK:	ShiftUI("EnableDailyTask");		break;
 			case UI_Sign.LEVEL_INFO_UI_STORE:	ShiftUI("EnableStore");		break;
-			case UI_Sign.LEVEL_INFO_UI_NEXT:	ShiftUI("EnableNext");	(clickbtnNext as Component).gameObject.layer = 0;	break;
+			case UI_Sign.LEVEL_INFO_UI_NEXT:	ShiftUI("EnableNext");	clickbtnNext.gameObject.layer = 0;	break;
 		}
 		
 		Platform.hideFeatureView();
@@ -315,7 +310,6 @@ public class CurLevelInfo : UI_Logic
 	
 	public override void commonLeaveButton(BaseButton baseObj)
 	{
-		int iType = baseObj.m_iSign;	
 	}
 
 	/// <summary>
@@ -348,6 +342,6 @@ public class CurLevelInfo : UI_Logic
 	
 	void OnChinesization()
 	{
-		(transform.Find("LevelInfoUiDisplay/textBest")).GetComponent<GUIText>().text = "U  V:";
+		transform.Find("LevelInfoUiDisplay/textBest").GetComponent<GUIText>().text = "U  V:";
 	}
 }

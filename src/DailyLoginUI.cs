@@ -151,7 +151,7 @@ public class DailyLoginUI : UI_Logic {
 			arrDayUI[i].transform.parent = objDayUIParent.transform;
 			
 			
-			foreach (Transform child in arrDayUI[i].transform.GetComponent<Transform>()) {
+			foreach (Transform child in arrDayUI[i].transform) {
 				
 				//set remark
 				if(sRemark.Equals(child.name)){
@@ -323,8 +323,7 @@ public class DailyLoginUI : UI_Logic {
 		}
 	}
 	public override  void  commonDragButton(BaseButton baseObj){
-		int iSign = baseObj.m_iSign;
-		switch (iSign) {
+		switch (baseObj.m_iSign) {
 		case UI_Sign.DAILY_LOGIN_UI_CLAIM:
 
 			break;
@@ -333,8 +332,7 @@ public class DailyLoginUI : UI_Logic {
 	
 	public override void commonLeaveButton(BaseButton baseObj)
     {
-		int iSign = baseObj.m_iSign;
-		switch (iSign) {
+		switch (baseObj.m_iSign) {
 		case UI_Sign.DAILY_LOGIN_UI_CLAIM:
 			
 		

@@ -27,16 +27,14 @@ public class EndGamePresentation : UI_Logic {
 	
 	public override bool commonTouchButton(BaseButton baseObj){
 		
-		int bTouchSign = baseObj.m_iSign;
-		switch (bTouchSign) {
+		switch (baseObj.m_iSign) {
 		case UI_Sign.GAME_PRESENTATION_UI_TOP:
 			break;
 		}
 		return true;
 	}
 	public override void commonClickButton(BaseButton baseObj){
-		int bClickSign = baseObj.m_iSign;
-		switch (bClickSign) { 
+		switch (baseObj.m_iSign) { 
 		case UI_Sign.GAME_PRESENTATION_UI_TOP:
 			// Without a tutorial instance the tap does nothing and the presentation stays.
 			// Destroy(this) removes only this component; the object is just deactivated.

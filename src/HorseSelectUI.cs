@@ -704,8 +704,7 @@ public class HorseSelectUI : UI_Logic
         case UI_Sign.HORSE_SELECT_UI_PAY:
             // On success the method returns early, so ClearDisplayRemark is scheduled only after a
             // failure message.
-            RES_MSG msg = shiftHorseObj.IsFinishUpdateEquip( equipName );
-            switch( msg )
+            switch( shiftHorseObj.IsFinishUpdateEquip( equipName ) )
             {
             	case RES_MSG.enum_coin_not_enough:
             		DynamicLoadUI.euShopPriviourUI = EuEnableUI.enum_ui_horse_select;
@@ -856,8 +855,7 @@ public class HorseSelectUI : UI_Logic
     /// </summary>
     private void SetGamingScence()
     {
-        EuSiteType euSite = LevelInformation.arrLevel[ChooseLevel.m_iLevelNum].euSite;
-        switch(euSite)
+        switch(LevelInformation.arrLevel[ChooseLevel.m_iLevelNum].euSite)
         {
         case EuSiteType.enum_site_nMiddleAutum:
             ShiftToNextScence.g_euShiftNextScence = EuShiftNextScence.enum_next_scence_game_ring;

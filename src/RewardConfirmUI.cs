@@ -143,10 +143,7 @@ public class RewardConfirmUI : UI_Logic
     //ok 按钮中文显示
     private void OnChinesization()
     {
-        Transform objCanvas = this.transform;
-        Transform objOK = objCanvas.Find("textOK");
-        GUIText oTextOK = objOK.GetComponent<GUIText>();
-        oTextOK.text = "确  定";
+        transform.Find("textOK").GetComponent<GUIText>().text = "确  定";
         
     }
 }

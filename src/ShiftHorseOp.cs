@@ -182,7 +182,7 @@ public class ShiftHorseOp
 	public bool IsShowRightBtn()
 	{
 		// Uses iTotalHorseCount, while IsShowRightBtnShop and IsRight use the fixed last stall 5.
-		return (iCurHorseIndex == objGameData.iTotalHorseCount-1)?false:true;
+		return iCurHorseIndex != objGameData.iTotalHorseCount-1;
 	}
 	
 	public bool IsShowLeftBtn()
@@ -489,13 +489,13 @@ public class ShiftHorseOp
 	public float GetHorseStaminaPercent()
 	{
 		// Stamina fills a bar scaled to 250; 200 gives 0.8.
-		return (PlayerHorseData.arrHorseInformation[g_arrHorseRealityID[iCurHorseIndex]].fMaxStamina*1.0f/250.0f);
+		return (PlayerHorseData.arrHorseInformation[g_arrHorseRealityID[iCurHorseIndex]].fMaxStamina/250.0f);
 	}
 	
 	public int GetHorseStamina()
 	{
 		// The int cast truncates, so 199.9 shows 199.
-		return (int)(PlayerHorseData.arrHorseInformation[g_arrHorseRealityID[iCurHorseIndex]].fMaxStamina*1.0f);
+		return (int)PlayerHorseData.arrHorseInformation[g_arrHorseRealityID[iCurHorseIndex]].fMaxStamina;
 	}
 	
 	/// <summary>
@@ -728,10 +728,7 @@ public class ShiftHorseOp
 	public bool IsToLevel()
 	{
 		// True once the highest level reached meets the current horse's unlock level.
-		if(objGameData.iMaxLevelNum >= GetUnLockLevelNum())
-			return true;
-		else
-			return false;	
+		return objGameData.iMaxLevelNum >= GetUnLockLevelNum();
 	}
 	
 	public RES_MSG UnlockHorse()

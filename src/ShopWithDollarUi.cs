@@ -201,7 +201,7 @@ public class ShopWithDollarUi : UI_Logic {
                 commonClickSet(clickbtnVideoAD);
             }
         }
-        g = (objShopWithDollarUiOpParent.transform.FindChild("g") as Transform).gameObject;
+        g = objShopWithDollarUiOpParent.transform.FindChild("g").gameObject;
         clickbtnVideoAD.GetComponent<VideoBtn>().Init(g);
         RefreshVideoBtnStatus();
         if (!Platform.IsShowVideoBtn())
@@ -234,8 +234,7 @@ public class ShopWithDollarUi : UI_Logic {
         if (DynamicLoadUI.bShowOffertimeUI || DynamicLoadUI.bShowVideoADUI) {
             return false;
         }  
-		int iSign = baseObj.m_iSign;
-		switch (iSign) {
+		switch (baseObj.m_iSign) {
 			case UI_Sign.SHOP_WITH_DOLLAR_UI_BACK:
 				break;	
 			case UI_Sign.SHOP_WITH_DOLLAR_UI_DAILYTASK:
@@ -277,10 +276,7 @@ public class ShopWithDollarUi : UI_Logic {
 				ShowTextDownEffect(5);
                 break;
             case UI_Sign.VIDEO_AD:
-                if (Platform.g_bAdIsReady) {
-                    return true;
-                }
-                return false;
+                return Platform.g_bAdIsReady;
         }
 		return true;
 	}
@@ -315,8 +311,6 @@ public class ShopWithDollarUi : UI_Logic {
 	}
 	
 	override public void commonDragButton(BaseButton baseObj) {
-		int iSign = baseObj.m_iSign;
-		
 	}
 	
 	void ShiftToolUI() {
@@ -334,8 +328,7 @@ public class ShopWithDollarUi : UI_Logic {
 		} else {
 			m_oAudio.PlaySound(EuAudioType.enum_type_btn_stone);
 		}
-		int iSign = baseObj.m_iSign;
-		switch (iSign) {
+		switch (baseObj.m_iSign) {
 		case UI_Sign.SHOP_WITH_DOLLAR_UI_BACK:
 	        DealBack();
 	        break;
@@ -487,15 +480,15 @@ public class ShopWithDollarUi : UI_Logic {
 		}
 	}
     private void OnChinesization() {
-        ((transform.Find("UiShopWithDollarShow/textCoin")) as Transform).GetComponent<GUIText>().text = "K  L";
-        ((transform.Find("UiShopWithDollarShow/textHorse")) as Transform).GetComponent<GUIText>().text = "u  i";
+        transform.Find("UiShopWithDollarShow/textCoin").GetComponent<GUIText>().text = "K  L";
+        transform.Find("UiShopWithDollarShow/textHorse").GetComponent<GUIText>().text = "u  i";
 
-        ((transform.Find("UiShopWithDollarShow/off/text1.99")) as Transform).GetComponent<GUIText>().text = "6 $";
-        ((transform.Find("UiShopWithDollarShow/off/text4.99")) as Transform).GetComponent<GUIText>().text = "15 $";
-        ((transform.Find("UiShopWithDollarShow/off/text9.99")) as Transform).GetComponent<GUIText>().text = "30 $";
-        ((transform.Find("UiShopWithDollarShow/off/text19.9")) as Transform).GetComponent<GUIText>().text = "58 $";
-        ((transform.Find("UiShopWithDollarShow/off/text49.9")) as Transform).GetComponent<GUIText>().text = "138 $";
-        ((transform.Find("UiShopWithDollarShow/off/text99.9")) as Transform).GetComponent<GUIText>().text = "258 $";
+        transform.Find("UiShopWithDollarShow/off/text1.99").GetComponent<GUIText>().text = "6 $";
+        transform.Find("UiShopWithDollarShow/off/text4.99").GetComponent<GUIText>().text = "15 $";
+        transform.Find("UiShopWithDollarShow/off/text9.99").GetComponent<GUIText>().text = "30 $";
+        transform.Find("UiShopWithDollarShow/off/text19.9").GetComponent<GUIText>().text = "58 $";
+        transform.Find("UiShopWithDollarShow/off/text49.9").GetComponent<GUIText>().text = "138 $";
+        transform.Find("UiShopWithDollarShow/off/text99.9").GetComponent<GUIText>().text = "258 $";
     }
     private void OnPurchaseSuccess(string productid) {
 		Debug.Log ("log--成功购买产品的id是：" + productid);

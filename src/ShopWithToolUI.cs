@@ -276,8 +276,7 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
         {
             return false;
         }
-        int iSign = baseObj.m_iSign;
-        switch (iSign)
+        switch (baseObj.m_iSign)
         {
             case UI_Sign.SHOP_WITH_DOLLAR_UI_BACK:
                 return true;
@@ -313,7 +312,6 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
     //对于 drag button 进行设置。
     public override void commonDragButton(BaseButton baseObj)
     {
-        int iSign = baseObj.m_iSign;
     }
 
     void ShiftToCoinUI()
@@ -338,8 +336,7 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
         {
             m_oAudio.PlaySound(EuAudioType.enum_type_btn_stone);
         }
-        int iSign = baseObj.m_iSign;
-        switch (iSign)
+        switch (baseObj.m_iSign)
         {
             case UI_Sign.SHOP_WITH_DOLLAR_UI_BACK://返回
                 DealBack();
@@ -467,8 +464,7 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
     //离开按钮范围
     public override void commonLeaveButton(BaseButton baseObj)
     {
-        int iSign = baseObj.m_iSign;
-        switch (iSign)
+        switch (baseObj.m_iSign)
         {
             case UI_Sign.SHOP_WITH_DOLLAR_UI_COIN:
                 ButtonUpDownState.UpStateOfText(textOfCoin);

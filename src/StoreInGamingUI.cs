@@ -97,7 +97,6 @@ public class StoreInGamingUI : UI_Logic, IRewardCallBack
         {
             return false;
         }
-        int iSign = baseObj.m_iSign;
         return true;
     }
 
@@ -173,8 +172,7 @@ public class StoreInGamingUI : UI_Logic, IRewardCallBack
 
     public override void commonClickButton(BaseButton baseObj)
     {
-        int iSign = baseObj.m_iSign;
-        switch (iSign)
+        switch (baseObj.m_iSign)
         {
             case UI_Sign.SHOP_WITH_TOOL_UI_ADDSPEED:
                 BuyTool(0);
@@ -195,8 +193,7 @@ public class StoreInGamingUI : UI_Logic, IRewardCallBack
     }
     public override void commonLeaveButton(BaseButton baseObj)
     {
-        int iSign = baseObj.m_iSign;
-        switch (iSign)
+        switch (baseObj.m_iSign)
         {
             default:
                 break;
@@ -205,7 +202,6 @@ public class StoreInGamingUI : UI_Logic, IRewardCallBack
 
     public override void commonDragButton(BaseButton baseObj)
     {
-        int iSign = baseObj.m_iSign;
     }
 
     private void OnChinesization()

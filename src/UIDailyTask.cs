@@ -91,8 +91,7 @@ public class UIDailyTask : UI_Logic,IRewardCallBack
             string strComplete = "complete";
             // Iterating a Transform yields its direct children, so only the row's immediate
             // children are matched by name.
-            Transform temp = arrItem[i].transform.GetComponentInChildren<Transform>();
-            foreach (Transform t in temp)
+            foreach (Transform t in arrItem[i].transform.GetComponentInChildren<Transform>())
             {
                 if (strTextDes.Equals(t.name))
                 {
@@ -152,13 +151,11 @@ public class UIDailyTask : UI_Logic,IRewardCallBack
 
     public override void findTransform()
     {
-        GameObject cancel;
         foreach (Transform tmp in opParent.GetComponent<Transform>())
         {
             if (strCancel.Equals(tmp.name))
             {
-                cancel = ((Transform)tmp).gameObject;
-                this.clickbtnCancel = cancel.AddComponent<ClickButton>();
+                this.clickbtnCancel = tmp.gameObject.AddComponent<ClickButton>();
                 // 210 is the sign commonClickButton checks for the cancel button.
                 this.clickbtnCancel.m_iSign = UI_Sign.DAILY_TASK_UI_CANCEL;
                 commonClickBtnDelegateSet(clickbtnCancel);
@@ -436,7 +433,7 @@ public class UIDailyTask : UI_Logic,IRewardCallBack
 
             // The thumb moves opposite to the list and is clamped to its track between
             // SLIDE_MIN_DOWN and SLIDE_MAX_TOP.
-            vt3SlideLinePos.y = objSlideLine.transform.localPosition.y + -fSlideSpeed * 2 * Time.deltaTime;
+            vt3SlideLinePos.y = objSlideLine.transform.localPosition.y - fSlideSpeed * 2 * Time.deltaTime;
             if (vt3SlideLinePos.y > SLIDE_MAX_TOP)
             {
                 vt3SlideLinePos.y = SLIDE_MAX_TOP;
@@ -531,11 +528,8 @@ public class UIDailyTask : UI_Logic,IRewardCallBack
 	}
     private void OnChinesization()
     {
-        Transform objCanvas = this.transform;
-        Transform objTextTitle = objCanvas.Find("textDailyTask");
-        GUIText componentTitle = objTextTitle.GetComponent<GUIText>();
-        componentTitle.text = "每  日  任  务";
-        Transform objTaskParent = objCanvas.Find("TaskParent");
+        transform.Find("textDailyTask").GetComponent<GUIText>().text = "每  日  任  务";
+        Transform objTaskParent = transform.Find("TaskParent");
 
         Debug.Log("dbg--任务的长度是："+objTaskParent.childCount);
 
@@ -543,15 +537,9 @@ public class UIDailyTask : UI_Logic,IRewardCallBack
         // textTaskRemark.
         for (int i = 0; i < objTaskParent.childCount; i++)
         {
-            Transform objNumTask = objTaskParent.GetChild(i).transform.Find("textTaskNum");
-            GUIText componentNumTask = objNumTask.GetComponent<GUIText>();
+            objTaskParent.GetChild(i).Find("textTaskNum").GetComponent<GUIText>().text = "任 务 :";
 
-            componentNumTask.text = "任 务 :";
-
-            Transform objTaskRemark = objTaskParent.GetChild(i).transform.Find("textTaskRemark");
-            GUIText componentTaskRemark = objTaskRemark.GetComponent<GUIText>();
-
-            componentTaskRemark.text = "进 度 :";
+            objTaskParent.GetChild(i).Find("textTaskRemark").GetComponent<GUIText>().text = "进 度 :";
         } 
         
     }

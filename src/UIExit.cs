@@ -146,8 +146,7 @@ public class UIExit : UI_Logic {
 
     public override bool commonTouchButton(BaseButton baseObj){
 		
-		int bTouchSign = baseObj.m_iSign;
-		switch (bTouchSign) {
+		switch (baseObj.m_iSign) {
 
 		}
 		return  true;

@@ -252,8 +252,7 @@ public class UiMain : UI_Logic {
 		
 		// GetComponentsInChildren walks every descendant, including objUiOp itself. "offertime" is
 		// compared with the exact case; the other names are lower-cased first.
-		Transform[] arrTransform = objUiOp.GetComponentsInChildren<Transform>();
-		foreach(Transform element in arrTransform)
+		foreach(Transform element in objUiOp.GetComponentsInChildren<Transform>())
 		{
 			if(element.name.ToLower().Equals(strShop))
 			{    
@@ -331,9 +330,8 @@ public class UiMain : UI_Logic {
 	{
 		if(ShiftUiWithBackground.g_bLockUI){return false;}
 		if(DynamicLoadUI.bShowOffertimeUI){return false;}
-		int iType = baseObj.m_iSign;
 		
-		switch(iType)
+		switch(baseObj.m_iSign)
 		{
 			case UI_Sign.MAIN_UI_RIGHT:{
 				// The right arrow is accepted only when ShiftHorseOp allows a move right and the
@@ -362,7 +360,6 @@ public class UiMain : UI_Logic {
 	}
 	
 	public override void commonDragButton(BaseButton baseObj){
-		int iType = baseObj.m_iSign;	
 	
 	}
 	
@@ -536,10 +533,10 @@ public class UiMain : UI_Logic {
 	/// </summary>
 	void OnChinesization()
 	{
-		(transform.Find("ui_display/textStamina")).GetComponent<GUIText>().text = "f  g :";
-		(transform.Find("ui_display/textPower")).GetComponent<GUIText>().text = "g  e :";
-		(transform.Find("ui_display/textSpeed")).GetComponent<GUIText>().text = "c  d :";
-		(transform.Find("ui_display/textOffTime")).GetComponent<GUIText>().text = (transform.Find("ui_display/textOffTime")).GetComponent<GUIText>().text.Replace("Offer", "h");
+		transform.Find("ui_display/textStamina").GetComponent<GUIText>().text = "f  g :";
+		transform.Find("ui_display/textPower").GetComponent<GUIText>().text = "g  e :";
+		transform.Find("ui_display/textSpeed").GetComponent<GUIText>().text = "c  d :";
+		transform.Find("ui_display/textOffTime").GetComponent<GUIText>().text = transform.Find("ui_display/textOffTime").GetComponent<GUIText>().text.Replace("Offer", "h");
 	}
 	
 	string ChinesizationHorseName( string name )

@@ -580,21 +580,15 @@ public class UpdateHorse : UI_Logic {
             	break;
 			case UI_Sign.UPDATE_HORSE_UI_PAY:
                 ButtonUpDownState.DownStateOfText(textPay);
-                {
-                    oSmallCoinFlag.transform.localScale = downSmallCoinFlagScale;
-                }
+                oSmallCoinFlag.transform.localScale = downSmallCoinFlagScale;
 				break;
             case UI_Sign.SHOP_WITH_HORSE_UI_PAY:
                 ButtonUpDownState.DownStateOfText(textHorsePrice);
-                {
-                    oPayHorseSmallCoinFlag.transform.localScale = downSmallCoinFlagScale;
-                }
+                oPayHorseSmallCoinFlag.transform.localScale = downSmallCoinFlagScale;
                 break;
             // The ad button accepts a press only when an ad is ready.
             case UI_Sign.VIDEO_AD:
-                {
-                    return Platform.g_bAdIsReady;
-                }
+                return Platform.g_bAdIsReady;
         }
         return true;
     }
@@ -767,8 +761,7 @@ public class UpdateHorse : UI_Logic {
     private void EnableBack()
     {
         DynamicLoadUI.instance.InactiveUpdateHorseUI();
-        EuEnableUI euEnableUI = emBackUI;
-        switch (euEnableUI)
+        switch (emBackUI)
         {
             case EuEnableUI.enum_ui_main:
                 shiftHorseObj.ResetCameraToNearHorseOfPlayer();

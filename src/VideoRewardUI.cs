@@ -21,12 +21,9 @@ public class VideoRewardUI : UI_Logic
 	#region ui逻辑重写
 	public override void findTransform( )
 	{
-		GameObject objNative			= transform.FindChild( "OK" ).gameObject;
-		
-		ClickButton clickBtn			= objNative.AddComponent<ClickButton>()  ;
-		clickBtn.m_iSign				= UI_Sign.VIDEO_AD_UI_OK ;
-		commonClickBtnDelegateSet( clickBtn );
-		clickbtnOK						= clickBtn;
+		clickbtnOK						= transform.FindChild( "OK" ).gameObject.AddComponent<ClickButton>()  ;
+		clickbtnOK.m_iSign				= UI_Sign.VIDEO_AD_UI_OK ;
+		commonClickBtnDelegateSet( clickbtnOK );
 	}
  	
 	public override bool commonTouchButton( BaseButton baseObj )
@@ -36,9 +33,8 @@ public class VideoRewardUI : UI_Logic
 	
     public override void commonClickButton( BaseButton baseObj )
 	{
-        int iBtnIndex = baseObj.m_iSign ;
 		
-		switch(iBtnIndex)
+		switch(baseObj.m_iSign)
 		{	
 			case UI_Sign.VIDEO_AD_UI_OK:
 			{
@@ -84,8 +80,7 @@ public class VideoRewardUI : UI_Logic
 	
 	public override void commonLeaveButton(BaseButton baseObj )
     {
-		int iBtnIndex = baseObj.m_iSign ;
-		switch(iBtnIndex)
+		switch(baseObj.m_iSign)
 		{
             case UI_Sign.VIDEO_AD_UI_OK:
 			

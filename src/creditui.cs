@@ -16,17 +16,14 @@ public class CreditUI : UI_Logic
     public override void findTransform()
 	{
 		//添加取消按键
-		ClickButton comClickButton = oCancel.AddComponent<ClickButton>();
-		comClickButton.m_iSign			= UI_Sign.CREDIT_UI_CANCEL;
-		commonClickBtnDelegateSet(   comClickButton);
-		
-		clickbtnCancel					= comClickButton;
+		clickbtnCancel					= oCancel.AddComponent<ClickButton>();
+		clickbtnCancel.m_iSign			= UI_Sign.CREDIT_UI_CANCEL;
+		commonClickBtnDelegateSet(   clickbtnCancel);
 	}
 	
  	public override bool commonTouchButton( BaseButton baseObj )
     {
-        int iBtnIndex = baseObj.m_iSign ;
-		switch(iBtnIndex)
+		switch(baseObj.m_iSign)
 		{
             case UI_Sign.CREDIT_UI_CANCEL:
 			{
@@ -58,8 +55,7 @@ public class CreditUI : UI_Logic
 	
     public override void commonClickButton( BaseButton baseObj )
 	{
-        int iBtnIndex = baseObj.m_iSign ;
-		switch(iBtnIndex)
+		switch(baseObj.m_iSign)
 		{
             case UI_Sign.CREDIT_UI_CANCEL:
 			{
@@ -74,8 +70,7 @@ public class CreditUI : UI_Logic
 	
 	public override void commonLeaveButton(BaseButton baseObj )
     {
-		int iBtnIndex = baseObj.m_iSign ;
-		switch(iBtnIndex)
+		switch(baseObj.m_iSign)
 		{
             case UI_Sign.CREDIT_UI_CANCEL:
 			{

@@ -262,8 +262,7 @@ public class UiCenter : UI_Logic
             return false;
         }
         
-        int iBtnIndex = baseObj.m_iSign ;
-		switch(iBtnIndex)
+		switch(baseObj.m_iSign)
 		{
             case UI_Sign.CENTER_UI_GRAVITY:
 			{
@@ -290,8 +289,7 @@ public class UiCenter : UI_Logic
 	
 	public override void commonDragButton(BaseButton baseObj )
     {
-	    int iBtnIndex = baseObj.m_iSign ;
-		switch(iBtnIndex)
+		switch(baseObj.m_iSign)
 		{
             case UI_Sign.CENTER_UI_SENSITIVE:
 			{
@@ -345,10 +343,9 @@ public class UiCenter : UI_Logic
 	}
     public override void commonClickButton( BaseButton baseObj )
 	{
-        int iBtnIndex = baseObj.m_iSign ;
 		// The button sound plays for every click, including buttons whose case does nothing.
 		m_oAudio.PlaySound(EuAudioType.enum_type_btn_stone);
-		switch(iBtnIndex)
+		switch(baseObj.m_iSign)
 		{
             case UI_Sign.CENTER_UI_CANCEL:
 			{
@@ -439,8 +436,7 @@ public class UiCenter : UI_Logic
 	
 	public override void commonLeaveButton(BaseButton baseObj )
     {
-		int iBtnIndex = baseObj.m_iSign ;
-		switch(iBtnIndex)
+		switch(baseObj.m_iSign)
 		{
             case UI_Sign.CENTER_UI_CANCEL:
 				
