@@ -38,7 +38,7 @@ public class BaseButton : MonoBehaviour
 	/// Pressed look scales the inset's x, y, width and height by 0.9. For example, 100×50 at
 	/// (20,10) becomes 90×45 at (18,9).
 	/// </summary>
-	private float 									N = 0.9f;
+	private float 									fDownScale = 0.9f;
 	
 	#region 接口
 	private void Awake( )
@@ -50,10 +50,10 @@ public class BaseButton : MonoBehaviour
     {
         rect = this.guiTexture.GetScreenRect();
         rectPixelinsetUp = this.guiTexture.pixelInset;
-		rectPixelinsetDown.x							= rectPixelinsetUp.x * N;
-		rectPixelinsetDown.y							= rectPixelinsetUp.y * N;
-		rectPixelinsetDown.width						= rectPixelinsetUp.width * N;
-		rectPixelinsetDown.height						= rectPixelinsetUp.height * N;
+		rectPixelinsetDown.x							= rectPixelinsetUp.x * fDownScale;
+		rectPixelinsetDown.y							= rectPixelinsetUp.y * fDownScale;
+		rectPixelinsetDown.width						= rectPixelinsetUp.width * fDownScale;
+		rectPixelinsetDown.height						= rectPixelinsetUp.height * fDownScale;
     }
 	
 	//调节距离
@@ -76,10 +76,10 @@ public class BaseButton : MonoBehaviour
 	{
 		rect 								= this.guiTexture.GetScreenRect();
         rectPixelinsetUp 					= this.guiTexture.pixelInset;
-		rectPixelinsetDown.x				= rectPixelinsetUp.x * N;
-		rectPixelinsetDown.y				= rectPixelinsetUp.y * N;
-		rectPixelinsetDown.width			= rectPixelinsetUp.width * N;
-		rectPixelinsetDown.height			= rectPixelinsetUp.height * N;
+		rectPixelinsetDown.x				= rectPixelinsetUp.x * fDownScale;
+		rectPixelinsetDown.y				= rectPixelinsetUp.y * fDownScale;
+		rectPixelinsetDown.width			= rectPixelinsetUp.width * fDownScale;
+		rectPixelinsetDown.height			= rectPixelinsetUp.height * fDownScale;
 	}
 	
 	public bool IsInArea( Vector2 vtPoint )

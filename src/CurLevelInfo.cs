@@ -107,8 +107,7 @@ public class CurLevelInfo : UI_Logic
 		objDisplayInfo = transform.Find("LevelInfoUiDisplay").gameObject;
 		// GetComponentInChildren<Transform> returns this object's own Transform, so the loop walks
 		// only the direct children of LevelInfoUiDisplay.
-		Transform arrTransform = objDisplayInfo.GetComponentInChildren<Transform>();
-		foreach(Transform element in arrTransform)
+		foreach(Transform element in objDisplayInfo.GetComponentInChildren<Transform>())
 		{
 			if(strTextRaceName.Equals(element.gameObject.name)){
 				textRacingName = element.gameObject.guiText;
@@ -215,8 +214,7 @@ public class CurLevelInfo : UI_Logic
 		string strNext = "next";
 		string strStore = "store";
 		
-		Transform arrTransform = objLevelInfoOp.GetComponentInChildren<Transform>();
-		foreach(Transform element in arrTransform)
+		foreach(Transform element in objLevelInfoOp.GetComponentInChildren<Transform>())
 		{
 			if(element.gameObject.name.ToLower().Equals(strBack))
 			{    

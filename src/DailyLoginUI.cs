@@ -71,16 +71,16 @@ public class DailyLoginUI : UI_Logic {
 	
 	void RefreshSignData()
 	{
-		// Days before iTime show their claim flag. The wood markers are hidden for every day and
-		// shown again for today only when bToClaim is set. An iTime of -1 skips the white-arrow
-		// step.
-		int iTime = UIFirstPage.instance.signTimes - 1;
+		// Days before iCurDayIndex show their claim flag. The wood markers are hidden for every day
+		// and shown again for today only when bToClaim is set. An iCurDayIndex of -1 skips the
+		// white-arrow step.
+		int iCurDayIndex = UIFirstPage.instance.signTimes - 1;
 		for(int i =0;i< TOTAL_SIGN_TIMES;i ++) {
 			
 			arrWoodTop[i].active = false;
 			arrWoodDown[i].active = false;
 			arrWoodArrow[i].active = false;
-			if(i<iTime) {
+			if(i<iCurDayIndex) {
 				arrClaimFlag[i].active = true;
 				arrWhiteArrow[i].active = false;
 			}else {
@@ -93,8 +93,8 @@ public class DailyLoginUI : UI_Logic {
 		}
 		// The last day has no next day, so its white arrow is always hidden.
 		arrWhiteArrow[4].active = false;
-		if(iTime>=0){
-			arrWhiteArrow[iTime].active = false;
+		if(iCurDayIndex>=0){
+			arrWhiteArrow[iCurDayIndex].active = false;
 		}
 		
 		if(UIFirstPage.instance.bToClaim){

@@ -29,7 +29,7 @@ public class promptGeneralGreast : MonoBehaviour
 public class ButtonUpDownState
 {
     const int nLen = 4;
-    const float N = 0.9f;
+    const float fDownScale = 0.9f;
   
     static Vector3 vtOriYellowPos;
     static float scale_x;
@@ -61,18 +61,18 @@ public class ButtonUpDownState
                 arrWidth[i] = (btn[i]).gameObject.guiTexture.pixelInset.width;
                 arrHeight[i] = (btn[i]).gameObject.guiTexture.pixelInset.height;
 
-                // Every child except iSpecTextrue is scaled by N and nudged by a fraction of the
-                // anchor position. For example, with left = 200 and bLeftSide false, x moves right
+                // Every child except iSpecTextrue is scaled by fDownScale and nudged by a fraction of
+                // the anchor position. For example, with left = 200 and bLeftSide false, x moves right
                 // by 10 pixels and width drops to 90%.
                 if( i != iSpecTextrue )
                 {
                 	if( bLeftSide == false )
 					{
-						( btn[i] ).gameObject.guiTexture.pixelInset = new Rect( arrLeft[i]+left*0.05f, arrTop[i]*N+top*0.02f, arrWidth[i]*N, arrHeight[i]*N );
+						( btn[i] ).gameObject.guiTexture.pixelInset = new Rect( arrLeft[i]+left*0.05f, arrTop[i]*fDownScale+top*0.02f, arrWidth[i]*fDownScale, arrHeight[i]*fDownScale );
 					}
 					else
 					{
-						( btn[i] ).gameObject.guiTexture.pixelInset = new Rect( arrLeft[i]-left*0.102f, arrTop[i]*N+top*0.02f, arrWidth[i]*N, arrHeight[i]*N );
+						( btn[i] ).gameObject.guiTexture.pixelInset = new Rect( arrLeft[i]-left*0.102f, arrTop[i]*fDownScale+top*0.02f, arrWidth[i]*fDownScale, arrHeight[i]*fDownScale );
 						
 					}
 
@@ -93,7 +93,7 @@ public class ButtonUpDownState
                 }
                 else
                 {	               
-                    ( btn[i] ).gameObject.guiTexture.pixelInset = new Rect( arrLeft[i]*N, arrTop[i]*N, arrWidth[i]*N, arrHeight[i]*N );
+                    ( btn[i] ).gameObject.guiTexture.pixelInset = new Rect( arrLeft[i]*fDownScale, arrTop[i]*fDownScale, arrWidth[i]*fDownScale, arrHeight[i]*fDownScale );
                 }
             }
 
@@ -135,7 +135,7 @@ public class ButtonUpDownState
         {
             scale_x = text.transform.localScale.x;
             scale_y = text.transform.localScale.y;
-            text.transform.localScale = new Vector3( scale_x*N, scale_y*N, text.transform.localScale.z );
+            text.transform.localScale = new Vector3( scale_x*fDownScale, scale_y*fDownScale, text.transform.localScale.z );
             bScale = true;
         }
        

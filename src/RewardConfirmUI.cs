@@ -88,12 +88,12 @@ public class RewardConfirmUI : UI_Logic
     }
     public override void findTransform()
     {
-        Transform[] arrTm = GetComponentsInChildren<Transform>();
-        for (int i = 0; i < arrTm.Length; i++)
+        Transform[] arrTransform = GetComponentsInChildren<Transform>();
+        for (int i = 0; i < arrTransform.Length; i++)
         {
-            if (arrTm[i].name.Equals("OK"))
+            if (arrTransform[i].name.Equals("OK"))
             {
-                clickbtnOK = arrTm[i].gameObject.AddComponent<ClickButton>();
+                clickbtnOK = arrTransform[i].gameObject.AddComponent<ClickButton>();
                 // 220 is the sign commonClickButton checks to recognise this OK button.
                 clickbtnOK.m_iSign = UI_Sign.REWARD_CONFIRM_UI_OK;
                 commonClickBtnDelegateSet(clickbtnOK);

@@ -141,7 +141,7 @@ public class ShiftHorseOp
 		return g_arrHorseRealityID[iCurHorseIndex];
 	}
 
-	public int GetHorseIdInCurDoor()
+	public int GetCurDoorIndex()
 	{
 		return iCurHorseIndex;
 	}
@@ -940,11 +940,10 @@ public class ShiftHorseOp
 		iCurHorseIndex = horseIndex;
 		
 		// Stalls 0-3 line the left wall at x -5.8 and stalls 4-5 line the right wall at x 6.
-		// arrHortY holds z values and fZ is the height. Neighbours differ by CAMERA_OFF (4.7), so
-		// a slide lands exactly on the next stall.
-		float[] arrHortX = {-5.8f, -5.8f, -5.8f, -5.8f, 6f, 6f};
-		float[] arrHortY = {5.8f, 1.1f, -3.6f, -8.3f, -7.6f, -2.9f};
-		float fZ = 1.15f;
+		// Neighbours differ by CAMERA_OFF (4.7), so a slide lands exactly on the next stall.
+		float[] arrCameraX = {-5.8f, -5.8f, -5.8f, -5.8f, 6f, 6f};
+		float[] arrCameraZ = {5.8f, 1.1f, -3.6f, -8.3f, -7.6f, -2.9f};
+		float fCameraY = 1.15f;
 		
 		// Out-of-range indexes clamp to the nearest stall, so a horse count above 5 lands on stall
 		// 5.
@@ -953,7 +952,7 @@ public class ShiftHorseOp
 		else if(iCurHorseIndex < 0)
 			iCurHorseIndex = 0;
 		
-		Camera.mainCamera.transform.position = new Vector3(arrHortX[iCurHorseIndex], fZ, arrHortY[iCurHorseIndex]);
+		Camera.mainCamera.transform.position = new Vector3(arrCameraX[iCurHorseIndex], fCameraY, arrCameraZ[iCurHorseIndex]);
 		
 		if(iCurHorseIndex < 4)
 			Camera.mainCamera.transform.localEulerAngles = new Vector3(0.5f, 87.5f, 0);

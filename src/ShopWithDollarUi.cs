@@ -40,7 +40,7 @@ public class ShopWithDollarUi : UI_Logic {
 	ClickButton clickbtnWealthSix;
 	ClickButton clickbtnVideoAD;
 	
-	GameObject g;
+	GameObject objVideoAdLight;
 	CGameData gameDataObj;
 	public GUIText textStar;
 	void Awake () {
@@ -201,15 +201,15 @@ public class ShopWithDollarUi : UI_Logic {
                 commonClickSet(clickbtnVideoAD);
             }
         }
-        g = objShopWithDollarUiOpParent.transform.FindChild("g").gameObject;
-        clickbtnVideoAD.GetComponent<VideoBtn>().Init(g);
+        objVideoAdLight = objShopWithDollarUiOpParent.transform.FindChild("g").gameObject;
+        clickbtnVideoAD.GetComponent<VideoBtn>().Init(objVideoAdLight);
         RefreshVideoBtnStatus();
         if (!Platform.IsShowVideoBtn())
         {
-            g.SetActiveRecursively(false);
+            objVideoAdLight.SetActiveRecursively(false);
             clickbtnVideoAD.gameObject.SetActiveRecursively(false);
             Destroy(clickbtnVideoAD.gameObject);
-            Destroy(g);
+            Destroy(objVideoAdLight);
         }
     }
     public void RefreshVideoBtnStatus() {

@@ -34,7 +34,7 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
     private ClickButton clickbtnAutoJump;
     private ClickButton clickbtnVideoAD;//check-ad
 
-    private GameObject g;//去广告按钮所在的平面
+    private GameObject objVideoAdLight;//去广告按钮所在的平面
     private CGameData gameDataObj;//游戏数据管理实例对象
     public GUIText textCoin;
     public GUIText textStar;
@@ -243,14 +243,14 @@ public class ShopWithToolUI : UI_Logic, IRewardCallBack
 
         // A child named "g" and a "videoad" button must exist under the parent. Otherwise the next
         // two lines dereference null.
-        g = objShopWithToolUiOpParent.transform.FindChild("g").gameObject;
-        clickbtnVideoAD.GetComponent<VideoBtn>().Init(g);
+        objVideoAdLight = objShopWithToolUiOpParent.transform.FindChild("g").gameObject;
+        clickbtnVideoAD.GetComponent<VideoBtn>().Init(objVideoAdLight);
         RefreshVideoBtnStatus();
         // If the platform hides video ads, the button and its panel are destroyed.
         if (!Platform.IsShowVideoBtn())
         {
-            g.SetActiveRecursively(false);
-            Destroy(g);
+            objVideoAdLight.SetActiveRecursively(false);
+            Destroy(objVideoAdLight);
             clickbtnVideoAD.gameObject.SetActiveRecursively(false);
             Destroy(clickbtnVideoAD.gameObject);
         }

@@ -473,10 +473,10 @@ public class UIDailyTask : UI_Logic,IRewardCallBack
 	}
 
     //变通的判断区域数值算法
-    private bool IsInArea(Rect tmpRect,Vector2 ptTmp)
+    private bool IsInArea(Rect rect,Vector2 vtPoint)
     {
-        if (ptTmp.x > tmpRect.xMin && ptTmp.x < tmpRect.xMax &&
-            ptTmp.y > tmpRect.yMin && ptTmp.y < tmpRect.yMax)
+        if (vtPoint.x > rect.xMin && vtPoint.x < rect.xMax &&
+            vtPoint.y > rect.yMin && vtPoint.y < rect.yMax)
         {
             return true;
         }

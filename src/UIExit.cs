@@ -119,24 +119,24 @@ public class UIExit : UI_Logic {
         // Unlike iterating a Transform, this returns objButtonParent itself and all of its
         // descendants, so the buttons may sit at any depth. Signs 230, 231 and 232 are matched
         // below.
-        Transform[] arrTemp = objButtonParent.GetComponentsInChildren<Transform>();
+        Transform[] arrTransform = objButtonParent.GetComponentsInChildren<Transform>();
 
-        for (int i = 0, j = arrTemp.Length; i < j; i++) {
-            if (sMoreGames.Equals(arrTemp[i].name))
+        for (int i = 0, j = arrTransform.Length; i < j; i++) {
+            if (sMoreGames.Equals(arrTransform[i].name))
             {
-                clickbtnMoreGames = arrTemp[i].gameObject.AddComponent<ClickButton>();
+                clickbtnMoreGames = arrTransform[i].gameObject.AddComponent<ClickButton>();
                 clickbtnMoreGames.m_iSign = UI_Sign.EXIT_UI_MOREGAMES;
                 commonClickBtnDelegateSet(clickbtnMoreGames);
             }
-            else if (sYes.Equals(arrTemp[i].name))
+            else if (sYes.Equals(arrTransform[i].name))
             {
-                clickbtnYes = arrTemp[i].gameObject.AddComponent<ClickButton>();
+                clickbtnYes = arrTransform[i].gameObject.AddComponent<ClickButton>();
                 clickbtnYes.m_iSign = UI_Sign.EXIT_UI_YES;
                 commonClickBtnDelegateSet(clickbtnYes);
             }
-            else if (sNo.Equals(arrTemp[i].name))
+            else if (sNo.Equals(arrTransform[i].name))
             {
-                clickbtnNo = arrTemp[i].gameObject.AddComponent<ClickButton>();
+                clickbtnNo = arrTransform[i].gameObject.AddComponent<ClickButton>();
                 clickbtnNo.m_iSign = UI_Sign.EXIT_UI_NO;
                 commonClickBtnDelegateSet(clickbtnNo);
             }

@@ -28,7 +28,7 @@ public class UiMain : UI_Logic {
 			ClickButton						clickbtnLeft;			//切换马匹左移
 			ClickButton						clickbtnRight;			//切换马匹右移
 			ClickButton						clickbtnStore;			//转向联盟商店
-			ClickButton						clickbtnCenter;
+			ClickButton						clickbtnBack;
 			ClickButton						clickbtnDailyTask;		//进入每日任务界面
 	#endregion
 	#region Main UI 变量
@@ -167,13 +167,13 @@ public class UiMain : UI_Logic {
 		// Camera z position for each door index 0 to 5. Indices 4 and 5 face from the other side,
 		// so x becomes 6 and yaw becomes 267.5. For example, index 2 gives (-5.8, 1.15, -3.6) at
 		// yaw 87.5.
-		float[] arrXPosData = {5.8f,    1.1f,   -3.6f,  -8.3f,  -7.6f,  -2.9f};
+		float[] arrZPosData = {5.8f,    1.1f,   -3.6f,  -8.3f,  -7.6f,  -2.9f};
 		float[] arrYAngleData = {            	87.5f,   267.5f};
 		
 		shiftHorseObj = ShiftHorseOp.GetInstance();
 		shiftHorseObj.InitData(Stable.instance.transBarDoor, Stable.instance.transBlackUI);
-		int idx = shiftHorseObj.GetHorseIdInCurDoor();
-		Vector3 vtPos = new Vector3(-5.8f, 1.15f, arrXPosData[idx]);
+		int idx = shiftHorseObj.GetCurDoorIndex();
+		Vector3 vtPos = new Vector3(-5.8f, 1.15f, arrZPosData[idx]);
 		Vector3 vtAngle = new Vector3(0.5f, arrYAngleData[0],	0);
 		if (idx > 3){
 			vtPos.x = 6.0f;
@@ -246,7 +246,7 @@ public class UiMain : UI_Logic {
 		string strLeft = "left";
 		string strRight = "right";
 		string strStore = "store";
-		string strCenter = "back";
+		string strBack = "back";
 		string strDailyTask = "dailytask";
 		string strOffertime = "offertime";
 		
@@ -300,11 +300,11 @@ public class UiMain : UI_Logic {
 				clickbtnStore.m_iSign = UI_Sign.MAIN_UI_STORE;
 				commonbuttonSet(clickbtnStore);
 			}
-			else if(element.name.ToLower().Equals(strCenter))
+			else if(element.name.ToLower().Equals(strBack))
 			{    
-				clickbtnCenter = element.gameObject.AddComponent<ClickButton>();
-				clickbtnCenter.m_iSign = UI_Sign.MAIN_UI_BACK;
-				commonbuttonSet(clickbtnCenter);
+				clickbtnBack = element.gameObject.AddComponent<ClickButton>();
+				clickbtnBack.m_iSign = UI_Sign.MAIN_UI_BACK;
+				commonbuttonSet(clickbtnBack);
 			}
 			else if(element.name.ToLower().Equals(strDailyTask))
 			{    

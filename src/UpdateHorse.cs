@@ -33,7 +33,7 @@ public class UpdateHorse : UI_Logic {
     private ClickButton clickbtnWhip = null;
     private ClickButton clickbtnPayHorse = null;
     private ClickButton clickbtnVideoAD = null;
-    private GameObject g;
+    private GameObject objVideoAdLight;
     public static EuEnableUI emBackUI = EuEnableUI.enum_ui_main;
     public static bool bShow = true;
 	
@@ -365,80 +365,80 @@ public class UpdateHorse : UI_Logic {
     /// </summary>
     public override void findTransform()
     {
-        String graphicName_1 = "back";
-        String graphicName_2 = "left";
-        String graphicName_3 = "right";
-        String graphicName_4 = "store";
-        String graphicName_5 = "dailytask";
-        String graphicName_6 = "pay";
-        String graphicName_7 = "shoe";
-        String graphicName_8 = "rein";
-        String graphicName_9 = "saddle";
-        String graphicName_10 = "whip";
-        String graphicName_11 = "payHorse";
+        String strBack = "back";
+        String strLeft = "left";
+        String strRight = "right";
+        String strStore = "store";
+        String strDailytask = "dailytask";
+        String strPay = "pay";
+        String strShoe = "shoe";
+        String strRein = "rein";
+        String strSaddle = "saddle";
+        String strWhip = "whip";
+        String strPayHorse = "payHorse";
         foreach (Transform child in objOperateUiParent.GetComponent<Transform>())
         {
-            if (graphicName_1.Equals(child.gameObject.name)) //传前面字符串--》防止对象的mane跟NULL的时候出现异常
+            if (strBack.Equals(child.gameObject.name)) //传前面字符串--》防止对象的mane跟NULL的时候出现异常
             {
                 clickbtnBack = child.gameObject.AddComponent<ClickButton>();
                 clickbtnBack.m_iSign = UI_Sign.UPDATE_HORSE_UI_BACK;
                 commonClickSet(clickbtnBack);
             }
-            else if (graphicName_2.Equals(child.gameObject.name))
+            else if (strLeft.Equals(child.gameObject.name))
             {
                 clickbtnLeft = child.gameObject.AddComponent<ClickButton>();
                 clickbtnLeft.m_iSign = UI_Sign.UPDATE_HORSE_UI_LEFT;
                 commonClickSet(clickbtnLeft);
             }
-            else if (graphicName_3.Equals(child.gameObject.name))
+            else if (strRight.Equals(child.gameObject.name))
             {
                 clickbtnRight = child.gameObject.AddComponent<ClickButton>();
                 clickbtnRight.m_iSign = UI_Sign.UPDATE_HORSE_UI_RIGHT;
                 commonClickSet(clickbtnRight);
             }
-            else if (graphicName_4.Equals(child.gameObject.name))
+            else if (strStore.Equals(child.gameObject.name))
             {
                 clickbtnStore = child.gameObject.AddComponent<ClickButton>();
                 clickbtnStore.m_iSign = UI_Sign.UPDATE_HORSE_UI_STORE;
                 commonClickSet(clickbtnStore);
             }
-            else if (graphicName_5.Equals(child.gameObject.name))
+            else if (strDailytask.Equals(child.gameObject.name))
             {
                 clickbtnDailytask = child.gameObject.AddComponent<ClickButton>();
                 clickbtnDailytask.m_iSign = UI_Sign.UPDATE_HORSE_UI_DAILYTASK;
                 commonClickSet(clickbtnDailytask);
             }
-            else if (graphicName_6.Equals(child.gameObject.name))
+            else if (strPay.Equals(child.gameObject.name))
             {
                 clickbtnPay = child.gameObject.AddComponent<ClickButton>();
                 clickbtnPay.m_iSign = UI_Sign.UPDATE_HORSE_UI_PAY;
                 commonClickSet(clickbtnPay);
             }
-            else if (graphicName_7.Equals(child.gameObject.name))
+            else if (strShoe.Equals(child.gameObject.name))
             {
                 clickbtnShoe = child.gameObject.AddComponent<ClickButton>();
                 clickbtnShoe.m_iSign = UI_Sign.UPDATE_HORSE_UI_SHOE;
                 commonClickSet(clickbtnShoe);
             }
-            else if (graphicName_8.Equals(child.gameObject.name))
+            else if (strRein.Equals(child.gameObject.name))
             {
                 clickbtnRein = child.gameObject.AddComponent<ClickButton>();
                 clickbtnRein.m_iSign = UI_Sign.UPDATE_HORSE_UI_REIN;
                 commonClickSet(clickbtnRein);
             }
-            else if (graphicName_9.Equals(child.gameObject.name))
+            else if (strSaddle.Equals(child.gameObject.name))
             {
                 clickbtnSaddle = child.gameObject.AddComponent<ClickButton>();
                 clickbtnSaddle.m_iSign = UI_Sign.UPDATE_HORSE_UI_SADDLE;
                 commonClickSet(clickbtnSaddle);
             }
-            else if (graphicName_10.Equals(child.gameObject.name))
+            else if (strWhip.Equals(child.gameObject.name))
             {
                 clickbtnWhip = child.gameObject.AddComponent<ClickButton>();
                 clickbtnWhip.m_iSign = UI_Sign.UPDATE_HORSE_UI_WHIP;
                 commonClickSet(clickbtnWhip);
             }
-            else if (graphicName_11.Equals(child.gameObject.name))
+            else if (strPayHorse.Equals(child.gameObject.name))
             {
                 clickbtnPayHorse = child.gameObject.AddComponent<ClickButton>();
                 clickbtnPayHorse.m_iSign = UI_Sign.SHOP_WITH_HORSE_UI_PAY;
@@ -454,8 +454,8 @@ public class UpdateHorse : UI_Logic {
 
         // This expects both a "g" child and a "videoad" child; if either is absent, this line or
         // the next throws.
-        g = objOperateUiParent.transform.FindChild("g").gameObject;
-        clickbtnVideoAD.GetComponent<VideoBtn>().Init(g);
+        objVideoAdLight = objOperateUiParent.transform.FindChild("g").gameObject;
+        clickbtnVideoAD.GetComponent<VideoBtn>().Init(objVideoAdLight);
 
         RefreshVideoBtnStatus();
 
@@ -463,8 +463,8 @@ public class UpdateHorse : UI_Logic {
         // RefreshVideoBtnStatus null-checks clickbtnVideoAD for this case.
         if (!Platform.IsShowVideoBtn())
         {
-            g.SetActiveRecursively(false);
-            Destroy(g);
+            objVideoAdLight.SetActiveRecursively(false);
+            Destroy(objVideoAdLight);
             clickbtnVideoAD.gameObject.SetActiveRecursively(false);
             Destroy(clickbtnVideoAD.gameObject);
         }
@@ -663,14 +663,14 @@ public class UpdateHorse : UI_Logic {
 			// When coins run short, the shop opens with this screen recorded as the screen to
 			// return to. On success, the daily upgrade count and the tutorial flag are saved, and
 			// the gain numbers flash.
-			RES_MSG isUpdateOk = shiftHorseObj.IsFinishUpdateEquip(equipName);
-			if(isUpdateOk == RES_MSG.enum_coin_not_enough)
+			RES_MSG resUpdate = shiftHorseObj.IsFinishUpdateEquip(equipName);
+			if(resUpdate == RES_MSG.enum_coin_not_enough)
 			{
                 DynamicLoadUI.euShopPriviourUI = EuEnableUI.enum_ui_update_horse;
                 DynamicLoadUI.instance.ActiveShopWithDollarUI();
                 DynamicLoadUI.instance.InactiveUpdateHorseUI();
             }
-			else if(RES_MSG.enum_success == isUpdateOk)
+			else if(RES_MSG.enum_success == resUpdate)
 			{
                 CFileData.nTodayUpdateEquipTimes++;
                 CFileData.SaveTodayUpdateEquipTimes();

@@ -304,30 +304,30 @@ public class UiCenter : UI_Logic
 	private void ChangeSencitive( )
 	{
 		// -1 means no position. On Android with no touches, nothing changes.
-		float tmpPosx										= -1 ;
+		float fPointerX										= -1 ;
 		if( Application.platform != RuntimePlatform.Android )
 		{
-			tmpPosx 										= Input.mousePosition.x ;
+			fPointerX 										= Input.mousePosition.x ;
 		}
 		else
 		{
 			if ( Input.touches.Length > 0 )
 			{
-				tmpPosx 									= Input.touches[ 0 ].position.x ;
+				fPointerX 									= Input.touches[ 0 ].position.x ;
 			}
 		}
 		
-		if( tmpPosx < 0 )
+		if( fPointerX < 0 )
 		{
 			return ;
 		}
 		
 		// For example, a pointer at 300 with a background left edge of 100 gives a 200 px bar.
-		rectSensitiveBar.width   							= tmpPosx - fBackgroundLeft ;
+		rectSensitiveBar.width   							= fPointerX - fBackgroundLeft ;
 		objSensitiveBar.guiTexture.pixelInset				= rectSensitiveBar;
 		
 		// A pointer at 300 on an 800 px screen puts the knob at 0.375.
-		vtSensitivePos.x 									= tmpPosx / Screen.width ;
+		vtSensitivePos.x 									= fPointerX / Screen.width ;
 		
 		//the sensitivebar is left or right side
 		if( fBackgroundWidth - rectSensitiveBar.width < 10 )
